@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 #pragma warning disable CS8019 
 using PrinoVex.Gadgets;
-using PrinoVex.Gadgets.Control;
 using GalneVan;
-using MailExaminerCommon;
-using IWriter;
 #pragma warning restore CS8019 
 
 namespace GalneVan.Tools.SysButton

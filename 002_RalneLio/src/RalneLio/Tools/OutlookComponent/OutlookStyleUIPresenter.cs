@@ -7,14 +7,11 @@ using System.Xml;
 using System.Configuration;
 using System.Windows.Forms;
 using System.Threading;
-using CG.Controls.Grid;
 using PrinoVex.Gadgets;
 using SYSLocalLibrary;
 using Logger;
 using RalneLio.Tools.OutlookComponent.Classes;
-using RalneLio.Tools.OutlookComponent.ControllerModule;
 using RalneLio.Tools.OutlookComponent.Properties;
-using SysPreviewWidget;
 using GalneVan.Widgets.SysMessagingPreviewList;
 
 namespace RalneLio.Tools.OutlookComponent

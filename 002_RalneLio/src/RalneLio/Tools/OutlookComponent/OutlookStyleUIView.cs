@@ -63,6 +63,9 @@ namespace RalneLio.Tools.OutlookComponent
         private ToolStripMenuItem aboutUsToolStripMenuItem;
         private ToolStripMenuItem helpContentsToolStripMenuItem;
         private ToolStripMenuItem exitToolStripMenuItem;
+        private ToolStripMenuItem addFileToolStripMenuItem;
+        private ToolStripMenuItem exportToolStripMenuItem;
+        private ToolStripMenuItem activateToolStripMenuItem;
         public SysPanel sysPanel_Taskbar;
         private BackgroundWorker backgroundWorker1;
         private FolderView folderView1;
@@ -128,10 +131,13 @@ namespace RalneLio.Tools.OutlookComponent
             this.panel_Top = new GalneVan.Tools.SysPanel.SysPanel();
             this.menuStrip = new GalneVan.Tools.SysMenuStrip.SysMenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.addFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutUsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpContentsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.activateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sysTableLayoutPanel_Views = new GalneVan.Tools.SysTableLayout.SysTableLayoutPanel();
             this.sysPanel_Views = new GalneVan.Tools.SysPanel.SysPanel();
             this.prinoVextrip_Views = new GalneVan.Tools.PrinoVextrip.PrinoVextrip();
@@ -333,10 +339,28 @@ namespace RalneLio.Tools.OutlookComponent
             // fileToolStripMenuItem
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.addFileToolStripMenuItem,
+            this.exportToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Size = new Size(37, 20);
             this.fileToolStripMenuItem.Text = "File";
+            // 
+            // addFileToolStripMenuItem
+            // 
+            this.addFileToolStripMenuItem.Image = global::RalneLio.Tools.OutlookComponent.Properties.Resources.document_add;
+            this.addFileToolStripMenuItem.Name = "addFileToolStripMenuItem";
+            this.addFileToolStripMenuItem.Size = new Size(118, 22);
+            this.addFileToolStripMenuItem.Text = "Add File";
+            this.addFileToolStripMenuItem.Click += new System.EventHandler(this.addFileToolStripMenuItem_Click);
+            // 
+            // exportToolStripMenuItem
+            // 
+            this.exportToolStripMenuItem.Image = global::RalneLio.Tools.OutlookComponent.Properties.Resources.document_export;
+            this.exportToolStripMenuItem.Name = "exportToolStripMenuItem";
+            this.exportToolStripMenuItem.Size = new Size(118, 22);
+            this.exportToolStripMenuItem.Text = "Export";
+            this.exportToolStripMenuItem.Click += new System.EventHandler(this.exportToolStripMenuItem_Click);
             // 
             // exitToolStripMenuItem
             // 
@@ -350,7 +374,8 @@ namespace RalneLio.Tools.OutlookComponent
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.aboutUsToolStripMenuItem,
-            this.helpContentsToolStripMenuItem});
+            this.helpContentsToolStripMenuItem,
+            this.activateToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new Size(44, 20);
             this.helpToolStripMenuItem.Text = "Help";
@@ -370,6 +395,14 @@ namespace RalneLio.Tools.OutlookComponent
             this.helpContentsToolStripMenuItem.Size = new Size(150, 22);
             this.helpContentsToolStripMenuItem.Text = "Help Contents";
             this.helpContentsToolStripMenuItem.Click += new System.EventHandler(this.helpContentsToolStripMenuItem_Click);
+            // 
+            // activateToolStripMenuItem
+            // 
+            this.activateToolStripMenuItem.Image = global::RalneLio.Tools.OutlookComponent.Properties.Resources.keychain;
+            this.activateToolStripMenuItem.Name = "activateToolStripMenuItem";
+            this.activateToolStripMenuItem.Size = new Size(150, 22);
+            this.activateToolStripMenuItem.Text = "Activate";
+            this.activateToolStripMenuItem.Click += new System.EventHandler(this.activateToolStripMenuItem_Click);
             // 
             // sysTableLayoutPanel_Views
             // 
@@ -3069,7 +3102,7 @@ namespace RalneLio.Tools.OutlookComponent
             try
             {
                 var _ID = (AttachmentID)p_itemID;
-                foreach (var _Attchmnt in MailObj.Attachments)
+                foreach (Attachment _Attchmnt in MailObj.Attachments)
                 {
                     if (_Attchmnt.Attachment_ID.m_strAttachmentID.Equals(_ID.m_strAttachmentID))
                     {

@@ -1,13 +1,8 @@
 using System;
 using System.Windows.Forms;
-using RalneLio.Tools.ControlLib;
 using RalneLio.Tools.OutlookComponent;
 using System.Drawing;
 using TORTEZA.MessagingHelper;
-using TORTEZA.MVPCore;
-using TORTEZA.SysReaders2;
-using TORTEZA.SysWriterCommon;
-using TORTEZA.SysReaderCommon;
 
 namespace RalneLio.Tools.OutlookComponent
 {

@@ -1,10 +1,7 @@
 using System.Runtime.CompilerServices;
 #pragma warning disable CS8019
 using PrinoVex.Gadgets;
-using PrinoVex.Gadgets.Control;
 using GalneVan;
-using MailExaminerCommon;
-using IWriter;
 using System.Data;
 using System.Windows.Forms;
 using Logger;

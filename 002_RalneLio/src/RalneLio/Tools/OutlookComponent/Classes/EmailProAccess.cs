@@ -5,14 +5,9 @@ using Logger;
 
 
 using System.IO;
-using EnumLib;
-using CoreUI;
-using MailPreview;
-using MessagingHelper;
 using MailExaminer.Classes;
 using System.Windows.Forms;
 
-using LocalLib;
 
 
 namespace RalneLio.Tools.OutlookComponent.Classes
@@ -31,7 +26,6 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         TORTEZA.SysMessagingItems.Mail SysMessMailObj;
         Chilkat.Email f_objChilkatMail;
         ArrayList ArrListContaintID;
-        CoreDataTree.UI.MailPreview.MailControl m_objMailControl;
         private int numAttachments;
         private int numEmbededAttachments;
         private int m_FileSize;

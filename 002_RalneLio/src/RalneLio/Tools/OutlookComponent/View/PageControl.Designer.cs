@@ -135,6 +135,7 @@ namespace RalneLio.Tools.OutlookComponent.View
             this.sysDataGridViewMails.Size = new System.Drawing.Size(644, 340);
             this.sysDataGridViewMails.TabIndex = 1;
             this.sysDataGridViewMails.VirtualMode = true;
+            this.sysDataGridViewMails.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.sysDataGridViewMails_ColumnHeaderMouseClick);
             // 
             // PageControl
             // 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using RalneLio.Tools.OutlookComponent.Controller;
 using RalneLio.Tools.OutlookComponent.Model;
 using RalneLio.Tools.OutlookComponent.View;
 

@@ -1,0 +1,66 @@
+using System.Data;
+
+namespace GalneVan.Widgets.SysMessagingPreviewList
+{
+    /// <summary>
+    /// The list of a folder's mails.
+    /// Clicking a row raises eGetMailObject with the row's ID; checking the
+    /// "Select All" box raises evt_TopCkBoxChecked.
+    /// </summary>
+    public class MailsViewUserControl : ItemsViewUserControl
+    {
+        #region Delegates and Events
+
+        public delegate void GetMailObject(object p_MailObj);
+        public delegate void del_TopCkBoxChecked(bool p_Checked);
+        public event GetMailObject eGetMailObject;
+        public event del_TopCkBoxChecked evt_TopCkBoxChecked;
+
+        #endregion Delegates and Events
+
+        #region Constructor
+
+        public MailsViewUserControl(DataTable p_DataTable)
+            : base(p_DataTable)
+        {
+        }
+
+        #endregion Constructor
+
+        #region Public Methods
+
+        /// <summary>
+        /// Shows the rows added to the list's table since the last update.
+        /// </summary>
+        public void UpdateMailsViewUserCtrl()
+        {
+            UpdateView();
+        }
+
+        /// <summary>
+        /// Empties the list.
+        /// </summary>
+        public void ClearMailsViewUserCtrl()
+        {
+            ClearView();
+        }
+
+        #endregion Public Methods
+
+        #region Protected Methods
+
+        protected override void ItemSelected(object p_Tag)
+        {
+            if (eGetMailObject != null)
+                eGetMailObject(p_Tag);
+        }
+
+        protected override void TopCkBoxChecked(bool p_Checked)
+        {
+            if (evt_TopCkBoxChecked != null)
+                evt_TopCkBoxChecked(p_Checked);
+        }
+
+        #endregion Protected Methods
+    }
+}
