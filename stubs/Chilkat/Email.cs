@@ -56,9 +56,9 @@ namespace Chilkat
         /// <summary>
         /// The sender's name and address together, e.g. "John Smith &lt;john@example.com&gt;".
         /// </summary>
-        public string From { get { return Convert.ToString(m_objMessage.From.Mailboxes.FirstOrDefault()); } }
+        public string From { get { return m_objMessage.From.Count > 0 ? Recipient(m_objMessage.From[0]) : String.Empty; } }
 
-        public string FromName { get { return m_objMessage.From.Mailboxes.Select(l_objBox => l_objBox.Name).FirstOrDefault(); } }
+        public string FromName { get { return m_objMessage.From.Select(l_objBox => l_objBox.Name).FirstOrDefault(); } }
 
         /// <summary>
         /// The Reply-To address, or an empty string.
@@ -82,9 +82,9 @@ namespace Chilkat
             set { (BodyPart("html") ?? BodyPart("plain") ?? AddBody("plain")).Text = value; }
         }
 
-        public int NumTo { get { return m_objMessage.To.Mailboxes.Count(); } }
-        public int NumCC { get { return m_objMessage.Cc.Mailboxes.Count(); } }
-        public int NumBcc { get { return m_objMessage.Bcc.Mailboxes.Count(); } }
+        public int NumTo { get { return m_objMessage.To.Count; } }
+        public int NumCC { get { return m_objMessage.Cc.Count; } }
+        public int NumBcc { get { return m_objMessage.Bcc.Count; } }
         public int NumAttachments { get { return Parts(PartKind.Attachment).Count; } }
         public int NumRelatedItems { get { return Parts(PartKind.Related).Count; } }
         public int NumAttachedMessages { get { return Parts(PartKind.Message).Count; } }
@@ -123,10 +123,16 @@ namespace Chilkat
             }
         }
 
-        // Recipients, each as "Name <address>" (the address alone when there is no name).
-        public string GetTo(int i) { return m_objMessage.To.Mailboxes.ElementAt(i).ToString(); }
-        public string GetCC(int i) { return m_objMessage.Cc.Mailboxes.ElementAt(i).ToString(); }
-        public string GetBcc(int i) { return m_objMessage.Bcc.Mailboxes.ElementAt(i).ToString(); }
+        // Recipients, each as "Name <address>" (the address alone when there is no name, the name
+        // alone for a recipient written as an empty group because it has no address).
+        public string GetTo(int i) { return Recipient(m_objMessage.To[i]); }
+        public string GetCC(int i) { return Recipient(m_objMessage.Cc[i]); }
+        public string GetBcc(int i) { return Recipient(m_objMessage.Bcc[i]); }
+
+        private static string Recipient(InternetAddress p_objAddress)
+        {
+            return p_objAddress is GroupAddress ? p_objAddress.Name : p_objAddress.ToString();
+        }
 
         public bool HasHtmlBody() { return BodyPart("html") != null; }
         public bool HasPlainTextBody() { return BodyPart("plain") != null; }

@@ -20,6 +20,8 @@ namespace GalneVan.Tools.SysDataGridView
         private int m_PagingSize;
         private string m_SortColumnName = "";
         private bool m_IsSortAscending;
+        // Mono draws its error picture for a null image cell, so an empty image cell gets this.
+        private static readonly System.Drawing.Bitmap m_objNoImage = new System.Drawing.Bitmap(1, 1);
 
         #endregion Private Fields
 
@@ -113,6 +115,8 @@ namespace GalneVan.Tools.SysDataGridView
                 {
                     object l_Value = m_DataTable.DefaultView[e.RowIndex][this.Columns[e.ColumnIndex].Name];
                     e.Value = l_Value == DBNull.Value ? null : l_Value;
+                    if (e.Value == null && this.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+                        e.Value = m_objNoImage;
                 }
             }
             catch (Exception ex)

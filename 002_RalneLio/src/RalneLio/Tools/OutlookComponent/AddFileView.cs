@@ -164,7 +164,7 @@ namespace RalneLio.Tools.OutlookComponent
             this.MinimizeBox = false;
             this.Name = CLASS_NAME;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Add File";
             this.sysGroupBox_ScanMode.ResumeLayout(false);
             this.sysGroupBox_ScanMode.PerformLayout();

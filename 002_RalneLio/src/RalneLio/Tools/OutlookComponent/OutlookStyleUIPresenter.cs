@@ -128,12 +128,11 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                // Read the stop flag before Close and Dispose, because the dialog object is
-                // released and set to null right after. That null also lets the next added file
+                // Read the stop flag before Close, because the dialog object is released and set
+                // to null right after. That null also lets the next added file
                 // create a fresh dialog.
                 bool l_ScanStopped = m_ScanProgressObj.ScanStopped;
                 m_ScanProgressObj.Close();
-                m_ScanProgressObj.Dispose();
                 m_ScanProgressObj = null;
 
                 if (!l_ScanStopped)
@@ -944,13 +943,12 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                // Read before the dialog is disposed. When the user stopped the export, no
+                // Read before the dialog is released. When the user stopped the export, no
                 // completion message is shown.
                 bool l_ExportStopped = m_ExpProgressObj.m_ExportStopped;
                 ViewManager.ExportFlag = false;
                 ViewManager.m_ExpStopFlag = false;
                 m_ExpProgressObj.Close();
-                m_ExpProgressObj.Dispose();
                 m_ExpProgressObj = null;
 
                 if (!l_ExportStopped)

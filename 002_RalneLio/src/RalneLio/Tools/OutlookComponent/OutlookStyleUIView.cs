@@ -2619,7 +2619,6 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                ClearTempData();
                 Close();
             }
             catch (Exception exception)

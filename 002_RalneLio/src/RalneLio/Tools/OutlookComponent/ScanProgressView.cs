@@ -126,7 +126,7 @@ namespace RalneLio.Tools.OutlookComponent
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Name = CLASS_NAME;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -118,7 +118,8 @@ namespace GalneVan.Widgets.SysMessagingPreviewList.TabControls
         {
             Mail l_Mail = (Mail)p_Item ?? new Mail();
             string l_From = l_Mail.SenderName;
-            if (string.IsNullOrEmpty(l_From))
+            // A mail read from MIME text already holds "Name <address>" as its sender address.
+            if (string.IsNullOrEmpty(l_From) || (l_Mail.SenderEmailAddress ?? "").Contains("<"))
                 l_From = l_Mail.SenderEmailAddress;
             else if (!string.IsNullOrEmpty(l_Mail.SenderEmailAddress) && l_Mail.SenderEmailAddress != l_From)
                 l_From += " <" + l_Mail.SenderEmailAddress + ">";

@@ -268,14 +268,15 @@ namespace GalneVan.Widgets.SysMessagingPreviewList.TabControls
         private void ShowAttachment(Attachment p_Attach)
         {
             m_ShownAttachment = p_Attach;
-            m_btnSaveAttachment.Enabled = p_Attach != null && p_Attach.AsArray != null;
+            bool l_HasBytes = p_Attach != null && p_Attach.AsArray != null;
+            m_btnSaveAttachment.Enabled = l_HasBytes;
             Image l_OldImage = m_picAttachment.Image;
             m_picAttachment.Image = null;
             if (l_OldImage != null)
                 l_OldImage.Dispose();
             m_txtAttachment.Text = "";
             bool l_IsText = false;
-            if (m_btnSaveAttachment.Enabled)
+            if (l_HasBytes)
             {
                 string l_Extension = (p_Attach.Extension ?? "").ToLowerInvariant();
                 if (Array.IndexOf(IMAGE_EXTENSIONS, l_Extension) >= 0)
