@@ -210,6 +210,18 @@ namespace Chilkat
         }
 
         /// <summary>
+        /// The whole email as MIME bytes.
+        /// </summary>
+        public byte[] GetMimeBinary()
+        {
+            using (var l_objStream = new MemoryStream())
+            {
+                m_objMessage.WriteTo(l_objStream);
+                return l_objStream.ToArray();
+            }
+        }
+
+        /// <summary>
         /// The file name given to the attached message, or null.
         /// </summary>
         public string GetAttachedMessageFilename(int i)

@@ -1,9 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using MailExaminer.Classes;
 using RalneLio.Tools.OutlookComponent;
 using RalneLio.Tools.OutlookComponent.Properties;
 using Xunit;
@@ -62,6 +64,13 @@ namespace OutlookComponent.Tests
                     new[] { "From", "To", "Sent Date", "Size(KB)" }.Select(p_Column => Convert.ToString(l_Row.Cells[p_Column].Value)));
                 Assert.Equal("Mime Person", l_Main.Row("Plain MIME note").Cells["From"].Value);
 
+                // A listing that ends with rows but none selected still enables the folder tree.
+                Control l_Tree = (Control)TestKit.Field(l_Main.View, "folderView1");
+                l_Main.Grid.ClearSelection();
+                l_Tree.Enabled = false;
+                TestKit.Call(l_Main.View, "ScanFileBakGrndWorkr_RunWorkerCompleted", null, new RunWorkerCompletedEventArgs(null, null, false));
+                Assert.True(l_Tree.Enabled);
+
                 l_Main.List(m_Folder.EmptyPath);
                 Assert.Equal("TOTAL COUNT(0)", l_Main.Count);
                 Assert.Equal(0, l_Main.Grid.RowCount);
@@ -86,6 +95,11 @@ namespace OutlookComponent.Tests
                 Assert.Equal(new object[] { "notes.txt" }, l_Attachments.Items.Cast<object>());
                 l_Attachments.SelectedIndex = 0;
                 Assert.Equal("attached text", l_Main.Shown("m_txtAttachment"));
+
+                // Asked for the first row while rows exist but none is selected, the preview clears.
+                l_Main.Grid.ClearSelection();
+                TestKit.Call(l_Main.View, "m_objPageCtrl_showFirstRowData");
+                Assert.Equal("", l_Main.Shown("m_txtSubject"));
             }
         }
 
@@ -218,6 +232,8 @@ namespace OutlookComponent.Tests
                 l_Main.View.Close();
                 Assert.Equal(new[] { ("MessageBoxForm", TestKit.Caption, "Do you want to exit?"), ("MessageBoxForm", TestKit.Caption, "Do you want to exit?") }, l_Dialogs.Seen);
                 Assert.True(l_Main.View.Visible);
+                Assert.All(new[] { MessageClassLic.str_AttachmentSavePath, MessageClassLic.str_AppFilePreviewPath, UserInput.TempMailPath },
+                    p_Folder => Assert.True(Directory.Exists(p_Folder), p_Folder));
             }
         }
 
@@ -256,6 +272,22 @@ namespace OutlookComponent.Tests
             }
             Assert.Equal(new[] { "PST False", "MSG True", "EML True", "PDF True", "PST False" }, l_Choices);
             Assert.True(l_OpenAfterExport);
+
+            // A destination typed into the box, not browsed for, is taken by Export.
+            using (ExportOptionView l_View = new ExportOptionView())
+            {
+                l_View.Show();
+                TestKit.Find<RadioButton>(l_View, "sysRadioBtn_EML").Checked = true;
+                TestKit.Find<TextBox>(l_View, "sysTextBox_DestPath").Text = m_Folder.Path;
+                using (Dialogs l_Dialogs = new Dialogs(Dialogs.Click("OK")))
+                {
+                    Dialogs.Click("Export")(l_View);
+                    Assert.Empty(l_Dialogs.Seen);
+                }
+                Assert.Equal(m_Folder.Path, l_View.DestPath);
+                Assert.False(l_View.Visible);
+                Assert.False(l_View.ExportCanceled);
+            }
         }
 
         [Fact]

@@ -60,8 +60,8 @@ namespace PrinoVex.Gadgets
         }
 
         /// <summary>
-        /// Kills every other running process named p_ProcessName; the calling process is left to
-        /// end itself.
+        /// Kills the calling process when it runs under the name p_ProcessName; other running
+        /// processes of that name, such as a second instance of the program, are left alone.
         /// </summary>
         public static void FindAndKillProcess(string p_ProcessName)
         {
@@ -70,7 +70,7 @@ namespace PrinoVex.Gadgets
             {
                 try
                 {
-                    if (l_Process.Id != l_CurrentId)
+                    if (l_Process.Id == l_CurrentId)
                         l_Process.Kill();
                 }
                 catch (Exception ex)

@@ -50,8 +50,8 @@ namespace RalneLio.Tools.OutlookComponent
         
         #region Property 
         /// <summary>
-        /// Holds the destination chosen for the export. This view never writes it; the text box is
-        /// only set through sysTextBoxText.
+        /// Holds the destination chosen for the export: set by Browse, and read from the text box
+        /// when Export is clicked, so a typed path is used too.
         /// </summary>
         internal string DestPath
         {
@@ -542,6 +542,7 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 // Exceptions from the presenter are logged and swallowed, so a failed export
                 // leaves the dialog open with no message from this view.
+                DestPath = sysTextBox_DestPath.Text;
                 m_ExpOptPresenterObj.ExportClicked();
             }
             catch (Exception ex)

@@ -347,6 +347,7 @@ namespace RalneLio.Tools.OutlookComponent
                         m_ScanProgressObj.ShowDialog();
                     }
                 }
+                l_AddFileObj.Dispose();
             }
             catch (Exception ex)
             {
@@ -550,15 +551,10 @@ namespace RalneLio.Tools.OutlookComponent
                 EMLStreamFiles = l_DirectoryInfo.GetFiles("*.emlx", SearchOption.TopDirectoryOnly);
                 EMLFiles = l_DirectoryInfo.GetFiles("*.eml", SearchOption.TopDirectoryOnly);
 
-                // Rows are produced only when both .emlx and .eml files exist. A folder with only
-                // .eml files, or with neither, adds nothing.
-                if (EMLStreamFiles.Length != 0)
+                // Rows are produced for the .emlx files and then for the .eml files; a folder with
+                // only one of the two kinds lists those.
+                if (EMLStreamFiles.Length != 0 || EMLFiles.Length != 0)
                 {
-                    if (EMLFiles.Length == 0)
-                    {
-                        return;
-                    }
-
                     foreach (FileInfo l_StreamFile in EMLStreamFiles)
                     {
                         try
@@ -610,6 +606,11 @@ namespace RalneLio.Tools.OutlookComponent
                             LogObj.LogError(CLASS_NAME, l_CLASSMETHODNAME, ex);
                         }
                     }// End of Foreach Loop
+
+                    if (EMLFiles.Length == 0)
+                    {
+                        return;
+                    }
 
                     //Handle EML files now
                     foreach (FileInfo l_EML in EMLFiles)
@@ -788,8 +789,8 @@ namespace RalneLio.Tools.OutlookComponent
 
                 if (l_ExpOptObj.ExportCanceled)
                 {
-                    // A cancelled dialog is disposed here. On the export path it is never
-                    // disposed.
+                    // A cancelled dialog is disposed here. On the export path it is disposed once
+                    // its choices are read.
                     l_ExpOptObj.Dispose();
                     l_ExpOptObj = null;
                     return;
@@ -835,6 +836,7 @@ namespace RalneLio.Tools.OutlookComponent
                     l_ExpInfoObj.DestFolderPath = l_ExpOptObj.DestPath;
                     l_ExpInfoObj.NameConv = l_ExpOptObj.NameConv;
                 }
+                l_ExpOptObj.Dispose();
 
                 if (p_Item != null)
                 {

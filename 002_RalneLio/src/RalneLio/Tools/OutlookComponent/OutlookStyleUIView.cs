@@ -1178,12 +1178,11 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// The new control is assigned only to the parameter, so the caller's reference does not
-        /// change.
+        /// The new control, built from the table, becomes the form's mail view.
         /// </summary>
         private void OutlookStyleUIPresenterObj_OnUpdateMailUserControl(DataTable dataTable, MailsViewUserControl mailUserObj)
         {
-            mailUserObj = new MailsViewUserControl(dataTable);
+            MailsViewObj = new MailsViewUserControl(dataTable);
         }
 
         private void InitializeControlLabelsFromResourceFile()
@@ -1625,10 +1624,14 @@ namespace RalneLio.Tools.OutlookComponent
                 { 
                     case FolderType.MAIL:
                     case FolderType.OSTMAIL:
-                        // Mail folders have no mailbox fallback, so a folder whose parent node is
-                        // not found makes this throw and the node is not added to any tree.
                         RootNode = GetNode(TreeName.sysTreeView_Mails, null, p_NodeInfoObj.FilePath, false);
                         ParentNode = GetNode(TreeName.sysTreeView_Mails, RootNode, FldrID, true);
+                        // When no node has the parent id, the folder goes directly under its
+                        // mailbox node.
+                        if (ParentNode == null)
+                        {
+                            ParentNode = GetNode(TreeName.sysTreeView_Mails, RootNode, fldrObj.m_objFolderID.m_objMailboxId.GetUniqueID(), true);
+                        }
                         ParentNode.Nodes.Add(p_FldrNode);
                         sysTreeView_Mails.ExpandAll();
                         break;
@@ -1702,6 +1705,10 @@ namespace RalneLio.Tools.OutlookComponent
                 flNode.Tag = ndInfo;
                 RootNode = GetNode(TreeName.sysTreeView_FolderList, null, p_NodeInfoObj.FilePath, false);
                 ParentNode = GetNode(TreeName.sysTreeView_FolderList, RootNode, FldrID, true);
+                if (ParentNode == null)
+                {
+                    ParentNode = GetNode(TreeName.sysTreeView_FolderList, RootNode, fldrObj.m_objFolderID.m_objMailboxId.GetUniqueID(), true);
+                }
                 ParentNode.Nodes.Add(flNode);
                 sysTreeView_FolderList.ExpandAll();
             }
@@ -1914,6 +1921,7 @@ namespace RalneLio.Tools.OutlookComponent
                 switch (p_FolderIDObj.m_FolderType)
                 {
                     case (int)FolderType.MAIL:
+                    case (int)FolderType.OSTMAIL:
                         RootNode = GetNode(TreeName.sysTreeView_Mails, null, p_FilePath, false);
                         ndRt = GetNode(TreeName.sysTreeView_Mails, RootNode, p_FolderIDObj.m_strFolderID, true);
                         ndInfo = (NodeInfo)ndRt.Tag;
@@ -2520,17 +2528,19 @@ namespace RalneLio.Tools.OutlookComponent
             try
             {
                 // The help file is resolved relative to the current directory. Failures are
-                // ignored without logging.
+                // logged.
                 Help.ShowHelp(this, "Help.pdf");
             }
-            catch (Exception exception) { }
+            catch (Exception exception)
+            {
+                LogObj.LogError(CLASS_NAME, "helpContentsToolStripMenuItem_Click", exception);
+            }
         }
 
         private void toolStripBtn_Exit_Click(object sender, EventArgs e)
         {
             try
             {
-                ClearTempData();
                 Close();
             }
             catch (Exception exception)
@@ -2558,10 +2568,8 @@ namespace RalneLio.Tools.OutlookComponent
                     Directory.Delete(MessageClassLic.str_AttachmentSavePath, true);
                 if (Directory.Exists(MessageClassLic.str_AppFilePreviewPath))
                     Directory.Delete(MessageClassLic.str_AppFilePreviewPath, true);
-                // The check uses the root-level path, but the delete targets the program Preview
-                // folder, which the line above has already removed.
                 if (Directory.Exists(_PreviewPath))
-                    Directory.Delete(MessageClassLic.str_AppFilePreviewPath, true);
+                    Directory.Delete(_PreviewPath, true);
             }
             catch (Exception exception)
             {
@@ -2647,8 +2655,7 @@ namespace RalneLio.Tools.OutlookComponent
                 objView.ShowDialog();
 
                 String _ProcessName = Assembly.GetExecutingAssembly().GetName().Name;
-                // Every process that shares this assembly's name is passed to the kill call, not
-                // only the current one.
+                // Only this process is killed; another running instance of the same name is left.
                 PrinoVex.Gadgets.Util.FindAndKillProcess(_ProcessName);
                 System.Environment.Exit(0);
 
@@ -2708,8 +2715,9 @@ namespace RalneLio.Tools.OutlookComponent
                     if (_NodeInfo.Nodetype == NodeType.FileNode)
                     {
                         // A new menu is built on every right click, and the Close item is offered
-                        // only on file roots.
+                        // only on file roots. The menu is disposed after it closes.
                         var cmStrp = new ContextMenuStrip();
+                        cmStrp.Closed += delegate { BeginInvoke((MethodInvoker)cmStrp.Dispose); };
                         var tlStrpMnuItm = new ToolStripMenuItem("Close");
                         tlStrpMnuItm.Image = global::RalneLio.Tools.OutlookComponent.Properties.Resources.deletered;
                         tlStrpMnuItm.Click += new EventHandler(f_ToolStrpMnuItm_Click);
@@ -2924,12 +2932,12 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Previews the selected row, or clears the preview when the grid is empty. The row's "Tag"
-        /// cell holds the message file path.
+        /// Previews the selected row, or clears the preview when no row is selected. The row's
+        /// "Tag" cell holds the message file path.
         /// </summary>
         private void m_objPageCtrl_showFirstRowData()
         {
-            if (m_objPageCtrl.sysDataGridViewMails.Rows.Count > 0)
+            if (m_objPageCtrl.sysDataGridViewMails.SelectedRows.Count > 0)
             {
                 var _FileNm = (string)m_objPageCtrl.sysDataGridViewMails.SelectedRows[0].Cells["Tag"].Value;
                 if (_FileNm != null)
@@ -2955,14 +2963,14 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// When the scan ends, the selected row is previewed and the folder tree is enabled again.
-        /// If this throws before that line, the tree stays disabled.
+        /// When the scan ends, the selected row is previewed and the folder tree is enabled again,
+        /// also when the preview throws.
         /// </summary>
         private void ScanFileBakGrndWorkr_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
-                if (m_objPageCtrl.sysDataGridViewMails.Rows.Count > 0)
+                if (m_objPageCtrl.sysDataGridViewMails.SelectedRows.Count > 0)
                 {
                     var _FileNm = (string)m_objPageCtrl.sysDataGridViewMails.SelectedRows[0].Cells["Tag"].Value;
                     if (_FileNm != null)
@@ -2972,12 +2980,12 @@ namespace RalneLio.Tools.OutlookComponent
                         OutlookStyleUIPresenterObj_OnDisplayFirstRow(_sysMsgObj);
                     }
                 }
-                folderView1.Enabled = true;
             }
             catch (Exception exception)
             {
                 LogObj.LogError(CLASS_NAME, "ScanFileBakGrndWorkr_RunWorkerCompleted", exception);
             }
+            folderView1.Enabled = true;
         }
 
         /// <summary>

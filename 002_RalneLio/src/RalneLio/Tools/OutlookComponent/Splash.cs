@@ -33,6 +33,10 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                m_objTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
         #endregion

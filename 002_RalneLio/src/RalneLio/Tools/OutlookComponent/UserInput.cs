@@ -207,7 +207,7 @@ namespace RalneLio.Tools.OutlookComponent
                 // index or by name depends on this sequence.
                 dataTableColumn = new DataColumn("Image", typeof(Bitmap));
                 // The "Hidden" extended property tells the view whether to show the column. Here
-                // every mail column, Tag included, is marked visible.
+                // every mail column but Tag is marked visible.
                 dataTableColumn.ExtendedProperties.Add("Hidden", false);
                 dataTable.Columns.Add(dataTableColumn);
                 dataTableColumn = null;
@@ -241,10 +241,10 @@ namespace RalneLio.Tools.OutlookComponent
                 dataTable.Columns.Add(dataTableColumn);
                 dataTableColumn = null;
 
-                // Tag holds the underlying item object for the row. In this table it is not
-                // hidden, unlike in the other views.
+                // Tag holds the underlying item object for the row. It is hidden, as in the other
+                // views.
                 dataTableColumn = new DataColumn("Tag", typeof(object));
-                dataTableColumn.ExtendedProperties.Add("Hidden", false);
+                dataTableColumn.ExtendedProperties.Add("Hidden", true);
                 dataTable.Columns.Add(dataTableColumn);
                 dataTableColumn = null;
             }

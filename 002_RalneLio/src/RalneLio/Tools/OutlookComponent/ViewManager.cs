@@ -1900,7 +1900,7 @@ namespace RalneLio.Tools.OutlookComponent
                         imageIn.Save(ms, imageIn.RawFormat);
                     }
 
-                    if ((imageIn.RawFormat.Equals(ImageFormat.Bmp)))
+                    else if ((imageIn.RawFormat.Equals(ImageFormat.Bmp)))
                     {
                         imageIn.Save(ms, ImageFormat.Bmp);
                     }
@@ -3294,8 +3294,8 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     // When the last selected folder of a reader is removed, the reader key is
-                    // dropped. m_MailFolderSelected is cleared only if that last folder was a mail
-                    // folder.
+                    // dropped. m_MailFolderSelected then tells whether any mail folder of any
+                    // reader is still selected.
                     if (null != m_SelectedMailFolders && m_SelectedMailFolders.ContainsKey(p_ReaderID))
                     {
                         if (m_SelectedMailFolders[p_ReaderID].Contains(p_FolderObj))
@@ -3305,9 +3305,16 @@ namespace RalneLio.Tools.OutlookComponent
                         if (m_SelectedMailFolders[p_ReaderID].Count == 0)
                         {
                             m_SelectedMailFolders.Remove(p_ReaderID);
-                            if (p_FolderObj.m_FolderType == FolderType.Mail || p_FolderObj.m_FolderType == FolderType.Unknown)
+                        }
+                        m_MailFolderSelected = false;
+                        foreach (ArrayList l_Folders in m_SelectedMailFolders.Values)
+                        {
+                            foreach (Folder l_Folder in l_Folders)
                             {
-                                m_MailFolderSelected = false;
+                                if (l_Folder.m_FolderType == FolderType.Mail || l_Folder.m_FolderType == FolderType.Unknown)
+                                {
+                                    m_MailFolderSelected = true;
+                                }
                             }
                         }
                     }

@@ -55,8 +55,8 @@ namespace RalneLio.Tools.OutlookComponent.Classes
 
         public EmailProAccess()
         {
-            // Created once per instance and never cleared, so content IDs from every .emlx file
-            // opened on this instance collect here.
+            // Cleared at the start of each getMailProperties call, so it holds the content IDs of
+            // the current file only.
             ArrListContaintID = new ArrayList();
             AttachmentNames = string.Empty;
             EmbededAttachmentNames = string.Empty;
@@ -70,20 +70,24 @@ namespace RalneLio.Tools.OutlookComponent.Classes
 
         #region EMLX process
         /// <summary>
-        /// Every exception is swallowed, so the caller always gets a Mail object back, possibly
-        /// only partly filled. The branch is chosen by an exact, case-sensitive match on the
-        /// extension. A file ending in ".EML" matches neither branch and returns with only the
-        /// header fields and an empty attachment list.
+        /// Every exception is logged, and the caller always gets a Mail object back, possibly
+        /// only partly filled; a file that cannot be loaded is logged too. The branch is chosen by
+        /// the extension in any case, so ".EML" is read like ".eml".
         /// </summary>
         public TORTEZA.SysMessagingItems.Mail getMailProperties(string EmlxFileName)
         {
             bool success;
             SysMessMailObj = new TORTEZA.SysMessagingItems.Mail();
+            ArrListContaintID.Clear();
 
             try
             {
                 f_objChilkatMail = new Chilkat.Email();
                 success = f_objChilkatMail.LoadEml(EmlxFileName); // Read the eml file in Chilkat.Mail Object       
+                if (!success)
+                {
+                    LogObj.LogError(CLASS_NAME, "getMailProperties", "Cannot load " + EmlxFileName);
+                }
 
                 int size = f_objChilkatMail.Size;
                 // Integer division truncates: a 1536-byte mail gives 1, and anything under 1024
@@ -176,7 +180,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                 SysMessMailObj.ReceivedDateTime = converted;
                 SysMessMailObj.SentOn = converted;
 
-                string extToCheck = System.IO.Path.GetExtension(EmlxFileName);
+                string extToCheck = System.IO.Path.GetExtension(EmlxFileName).ToLowerInvariant();
                 SysMessMailObj.Attachments = new ArrayList();
 
                 if (extToCheck == ".emlx")
@@ -207,9 +211,8 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                             try
                             {
                                 // Names are joined with ", ". For example, "a.png, b.txt, " splits
-                                // on ',' into ["a.png", " b.txt", " "]. attachFile1[i] is
-                                // therefore the name just appended, and every entry after the
-                                // first starts with a space.
+                                // on ", " into ["a.png", "b.txt", ""]. attachFile1[i] is
+                                // therefore the name just appended.
                                 AttachmentNames = AttachmentNames + f_objChilkatMail.GetAttachmentFilename(i) + ", ";
 
 
@@ -220,19 +223,19 @@ namespace RalneLio.Tools.OutlookComponent.Classes
 
                                 string[] attachLists = data.Split(new char[] { ';' });
 
-                                attachFile1 = AttachmentNames.Split(new char[] { ',' });
+                                attachFile1 = AttachmentNames.Split(new string[] { ", " }, StringSplitOptions.None);
 
 
 
                                 f_strImagePath = System.IO.Path.GetPathRoot(Application.StartupPath);
                                 f_strImagePath = f_strImagePath + "InTemp\\";
                                 
-                                // The entry equals " " only when the name just appended was empty.
-                                // The loop then stops, and later attachments are neither saved nor
+                                // The entry is empty only when the name just appended was empty.
+                                // That attachment is skipped; later ones are still saved and
                                 // listed.
-                                if ((attachFile1[i].Equals(" ")))
+                                if ((attachFile1[i].Equals("")))
                                 {
-                                    break;
+                                    continue;
                                 }
                                 // The directory part is removed from the stored name first, so the
                                 // file lands directly in the save folder. The path that
@@ -261,8 +264,9 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                     f_objChilkatMail.AddDataAttachment(attachFile1[i], AttachmentData);
                                 }
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                LogObj.LogError(CLASS_NAME, "getMailProperties", ex);
                             }
                         }
 
@@ -286,9 +290,8 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                         for (int i = 0; i < embAttachLists.Length; i++)
                         {
                             string attachList = embAttachLists[i];
-                            // The data is read by position i from the mail's attachment list, not
-                            // from the attached message.
-                            byte[] AttachmentData = f_objChilkatMail.GetAttachmentData(i);
+                            // The data is the whole attached message i, as MIME bytes.
+                            byte[] AttachmentData = f_objChilkatMail.GetAttachedMessage(i).GetMimeBinary();
                             addAttachment(attachList, AttachmentData);
 
                         }
@@ -310,20 +313,20 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                 }
                 else if (extToCheck == ".eml")
                 {
-                    // This reloads the file into f_objChilkatMail before the body checks. In this
-                    // branch, Body is set only when there is no HTML body.
+                    // This reloads the file into f_objChilkatMail before the body checks.
                     getEmlFileBody(EmlxFileName);
                     if (f_objChilkatMail.HasHtmlBody())
                     {
                         string HTMLBody = f_objChilkatMail.GetHtmlBody();
+                        SysMessMailObj.Body = HTMLBody;
                         SysMessMailObj.HTMLBody = HTMLBody;
                     }
                     else if (f_objChilkatMail.HasPlainTextBody())
                     {
                         SysMessMailObj.Body = f_objChilkatMail.Body;
                     }
-                    // This rewrites "cid:" references in SysMessMailObj.Body. When Body was never
-                    // set, the Replace throws, and the error is logged once per related item.
+                    // This rewrites "cid:" references in SysMessMailObj.Body. When the mail has no
+                    // body, the Replace throws, and the error is logged once per related item.
                     ProcessHTMLforInlineImage();
                     int NumAttachment = f_objChilkatMail.NumAttachments;
                     string FileNames = "";
@@ -339,10 +342,10 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                 byte[] AttachmentData = f_objChilkatMail.GetAttachmentData(i);
 
 
-                                string[] attachList1 = FileNames.Split(new char[] { ',' });
-                                if (attachList1[i].Equals(" "))
+                                string[] attachList1 = FileNames.Split(new string[] { ", " }, StringSplitOptions.None);
+                                if (attachList1[i].Equals(""))
                                 {
-                                    break;
+                                    continue;
                                 }
                                 f_objChilkatMail.AddDataAttachment(attachList1[i], AttachmentData);
 
@@ -354,8 +357,9 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                 addAttachment(attachList1[i], AttachmentData);
 
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                LogObj.LogError(CLASS_NAME, "getMailProperties", ex);
                             }
                         }
 
@@ -377,14 +381,15 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                         for (int i = 0; i < embAttachLists.Length; i++)
                         {
                             string attachList = embAttachLists[i];
-                            byte[] AttachmentData = f_objChilkatMail.GetAttachmentData(i);
+                            byte[] AttachmentData = f_objChilkatMail.GetAttachedMessage(i).GetMimeBinary();
                             addAttachment(attachList, AttachmentData);
                         }
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogObj.LogError(CLASS_NAME, "getMailProperties", ex);
             }
             return SysMessMailObj;
         }
@@ -524,8 +529,8 @@ namespace RalneLio.Tools.OutlookComponent.Classes
             }
         }
         /// <summary>
-        /// The plain text is inserted as-is, without HTML encoding. Image tags follow in the list's
-        /// order, each using the raw content ID as its src.
+        /// The plain text is inserted HTML-encoded. Image tags follow in the list's order, each
+        /// using "cid:" and the content ID as its src.
         /// </summary>
         private string CreateHtmlBody(string Plainbody, ArrayList arrListofContentIds)
         {
@@ -536,11 +541,11 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                 sb.Append("<html>");
                 sb.Append("<head></head>");
                 sb.Append("<body>");
-                sb.Append(Plainbody);
+                sb.Append(System.Net.WebUtility.HtmlEncode(Plainbody));
                 string imageStr;
                 foreach (string CntntID in arrListofContentIds)
                 {
-                    imageStr = "<img src=\"";
+                    imageStr = "<img src=\"cid:";
                     imageStr += CntntID;
                     imageStr += "\">";
                     sb.Append(imageStr);

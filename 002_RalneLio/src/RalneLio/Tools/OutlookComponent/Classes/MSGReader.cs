@@ -163,8 +163,8 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                 }
                 catch (Exception aspEx)
                 {
-                    // Fallback path: the whole file is read as UTF-8 text and parsed as MIME. Any
-                    // failure here is swallowed and leaves sysMailObj null.
+                    // Fallback path: the whole file is read as UTF-8 text and parsed as MIME. A
+                    // failure here logs both errors and leaves sysMailObj null.
                     try
                     {
                         byte[] l_bMessageContent = File.ReadAllBytes(p_strMsgFilePath);
@@ -179,9 +179,10 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        LogObj.LogError(CLASS_NAME, "getSysMailObj", aspEx);
+                        LogObj.LogError(CLASS_NAME, "getSysMailObj", ex);
                     }
                 }
 
