@@ -101,13 +101,29 @@ namespace OutlookComponent.Tests
             return Path.Combine(p_Dir, p_Name);
         }
 
+        /// <summary>
+        /// Runs p_Read with attachments saved in p_Dir\saved, then gives the program its save
+        /// folder back.
+        /// </summary>
+        private static void SavingAttachmentsIn(string p_Dir, Action p_Read)
+        {
+            string l_OldSavePath = MessageClassLic.str_AttachmentSavePath;
+            MessageClassLic.str_AttachmentSavePath = Path.Combine(p_Dir, "saved");
+            try
+            {
+                p_Read();
+            }
+            finally
+            {
+                MessageClassLic.str_AttachmentSavePath = l_OldSavePath;
+            }
+        }
+
         [Fact]
         public void AFolderOfEmlFilesIsListedAndEachIsReadWithItsInlineImageNamedAttachmentsAndAttachedMessage()
         {
             string l_Dir = m_Folder.File("eml");
-            string l_OldSavePath = MessageClassLic.str_AttachmentSavePath;
-            MessageClassLic.str_AttachmentSavePath = Path.Combine(l_Dir, "saved");
-            try
+            SavingAttachmentsIn(l_Dir, () =>
             {
                 string l_File = MimeFile(l_Dir, "news.eml", "From: News Desk <news@example.com>", "To: ann@example.com", "Subject: Weekly news",
                     "Date: Thu, 04 Mar 2021 05:06:07 +0000", "MIME-Version: 1.0", "Content-Type: multipart/mixed; boundary=m", "",
@@ -134,20 +150,14 @@ namespace OutlookComponent.Tests
                 Assert.Equal(new[] { "a.txt", "b.txt", "fwd.eml" }, l_Attachments.Select(p_Attachment => p_Attachment.FileName));
                 Assert.Equal("second", File.ReadAllText(l_Attachments[1].Attachment_Path).Trim());
                 Assert.Contains("Subject: Forwarded note", Encoding.UTF8.GetString(l_Attachments[2].AsArray));
-            }
-            finally
-            {
-                MessageClassLic.str_AttachmentSavePath = l_OldSavePath;
-            }
+            });
         }
 
         [Fact]
         public void AnEmlxInlineImageIsShownFromItsSavedFileAndNotCarriedIntoTheNextMail()
         {
             string l_Dir = m_Folder.File("emlx");
-            string l_OldSavePath = MessageClassLic.str_AttachmentSavePath;
-            MessageClassLic.str_AttachmentSavePath = Path.Combine(l_Dir, "saved");
-            try
+            SavingAttachmentsIn(l_Dir, () =>
             {
                 string l_Inline = MimeFile(l_Dir, "inline.emlx", "From: ann@example.com", "Subject: Photo", "MIME-Version: 1.0",
                     "Content-Type: multipart/mixed; boundary=m", "", "--m", "Content-Type: text/plain", "", "Hi there",
@@ -159,11 +169,7 @@ namespace OutlookComponent.Tests
                 Assert.Contains("Hi there", l_Mail.Body);
                 Assert.Contains("<img src=\"" + Path.GetPathRoot(Application.StartupPath) + "Attachment\\pic.png\">", l_Mail.Body);
                 Assert.Equal("Bye", l_Reader.getMailProperties(l_Plain).Body.Trim());
-            }
-            finally
-            {
-                MessageClassLic.str_AttachmentSavePath = l_OldSavePath;
-            }
+            });
         }
 
         [Fact]
