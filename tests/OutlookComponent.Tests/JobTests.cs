@@ -13,7 +13,7 @@ using Xunit;
 namespace OutlookComponent.Tests
 {
     /// <summary>
-    /// One test per job of the program (J1-J14), driven through its main window as a user would.
+    /// One test per job of the program, driven through its main window as a user would.
     /// </summary>
     public class JobTests : IClassFixture<MessageFolder>
     {
@@ -25,7 +25,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J01_StartShowsTheSplashThenTheMainWindowTitledFromAppConfig()
+        public void StartShowsTheSplashThenTheMainWindowTitledFromAppConfig()
         {
             string[] l_Folders = { Path.Combine(Application.StartupPath, "Preview"), Path.Combine(Application.StartupPath, "Attachments"), UserInput.TempMailPath };
             foreach (string l_Folder in l_Folders.Where(Directory.Exists))
@@ -45,12 +45,12 @@ namespace OutlookComponent.Tests
 
             Assert.Equal(new[] { "Splash", "OutlookStyleUIView" }, l_Dialogs.Seen.Select(p_Seen => p_Seen.Type));
             Assert.Equal(TestKit.Caption + " " + TestKit.Setting("Version") + " (Demo Version)", l_Dialogs.Seen[1].Title);
-            Assert.Subset(l_Controls.ToHashSet(), new[] { "FolderView", "SysMenuStrip", "PrinoVextrip", "SysMailPreviewTabControl", "SysLabel" }.ToHashSet());
+            Assert.Subset(l_Controls.ToHashSet(), new[] { "FolderView", "SysMenuStrip", "PrinoVexToolStrip", "SysMailPreviewTabControl", "SysLabel" }.ToHashSet());
             Assert.All(l_Folders, p_Folder => Assert.True(Directory.Exists(p_Folder), p_Folder));
         }
 
         [Fact]
-        public void J02_SelectingAFolderListsItsMessagesAndAnEmptyFolderNone()
+        public void SelectingAFolderListsItsMessagesAndAnEmptyFolderNone()
         {
             using (MainWindow l_Main = new MainWindow())
             {
@@ -78,7 +78,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J03_AClickedRowIsPreviewedWithItsAttachments()
+        public void AClickedRowIsPreviewedWithItsAttachments()
         {
             using (MainWindow l_Main = new MainWindow())
             {
@@ -104,7 +104,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J04_EnterInTheSearchBoxFiltersTheTextColumnsAndEmptyTextRestoresAll()
+        public void EnterInTheSearchBoxFiltersTheTextColumnsAndEmptyTextRestoresAll()
         {
             using (MainWindow l_Main = new MainWindow())
             {
@@ -126,7 +126,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J05_AColumnHeaderClickSortsByThatColumnAndASecondReverses()
+        public void AColumnHeaderClickSortsByThatColumnAndASecondReverses()
         {
             using (MainWindow l_Main = new MainWindow())
             {
@@ -142,7 +142,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J06_SwitchViewSetsTheOrientationWithTheSplitterInTheMiddle()
+        public void SwitchViewSetsTheOrientationWithTheSplitterInTheMiddle()
         {
             using (MainWindow l_Main = new MainWindow())
             {
@@ -157,7 +157,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J07_AboutShowsCompanyProductVersionAndWebsite()
+        public void AboutShowsCompanyProductVersionAndWebsite()
         {
             using (MainWindow l_Main = new MainWindow())
             using (Dialogs l_Dialogs = new Dialogs(Dialogs.Click("OK")))
@@ -170,7 +170,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J08_HelpContentsOpensHelpPdfInTheHelpViewer()
+        public void HelpContentsOpensHelpPdfInTheHelpViewer()
         {
             string l_Record = Path.GetTempFileName();
             string l_Viewer = l_Record + ".sh";
@@ -201,7 +201,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J09_UpgradeToProOpensTheProductPageInTheBrowser()
+        public void UpgradeToProOpensTheProductPageInTheBrowser()
         {
             string l_Log = Path.GetTempFileName();
             string l_OldLog = Environment.GetEnvironmentVariable("IEXPLORE_LOG");
@@ -223,7 +223,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J10_AnsweringNoToTheExitQuestionKeepsTheWindow()
+        public void AnsweringNoToTheExitQuestionKeepsTheWindow()
         {
             using (MainWindow l_Main = new MainWindow())
             using (Dialogs l_Dialogs = new Dialogs(Dialogs.Click("No"), Dialogs.Click("No")))
@@ -238,7 +238,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J11_ExportOptionsFollowTheChosenFormatCheckTheDestinationAndCancel()
+        public void ExportOptionsFollowTheChosenFormatCheckTheDestinationAndCancel()
         {
             string[] l_Choices = null;
             bool l_OpenAfterExport = false;
@@ -291,7 +291,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J12_AddFileScansTheFileOnceAndRefusesItAgain()
+        public void AddFileScansTheFileOnceAndRefusesItAgain()
         {
             Action<Form> l_AddFile = p_Form =>
             {
@@ -310,7 +310,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J13_ExportIsRefusedInTheDemoAndBehindItRunsWithProgress()
+        public void ExportIsRefusedInTheDemoAndBehindItRunsWithProgress()
         {
             using (MainWindow l_Main = new MainWindow())
             {
@@ -353,7 +353,7 @@ namespace OutlookComponent.Tests
         }
 
         [Fact]
-        public void J14_ActivateRefusesTheKeyAndTheProgramStaysADemo()
+        public void ActivateRefusesTheKeyAndTheProgramStaysADemo()
         {
             string l_Answer = null;
             Action<Form> l_Activate = p_Form =>

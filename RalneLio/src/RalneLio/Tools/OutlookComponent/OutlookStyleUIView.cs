@@ -54,7 +54,7 @@ namespace RalneLio.Tools.OutlookComponent
         private SysTableLayoutPanel sysTableLayoutPanel_Top;
         private SysPanel sysPanel_Views;
         private SysTableLayoutPanel sysTableLayoutPanel_Views;
-        private GalneVan.Tools.PrinoVextrip.PrinoVextrip prinoVextrip_Views;
+        private GalneVan.Tools.PrinoVexToolStrip.PrinoVexToolStrip prinoVexToolStrip_Views;
         private ToolStripDropDownButton toolStripDropDownButton;
         private ToolStripMenuItem horizontalToolStripMenuItem;
         private ToolStripMenuItem verticalToolStripMenuItem;
@@ -140,7 +140,7 @@ namespace RalneLio.Tools.OutlookComponent
             this.activateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sysTableLayoutPanel_Views = new GalneVan.Tools.SysTableLayout.SysTableLayoutPanel();
             this.sysPanel_Views = new GalneVan.Tools.SysPanel.SysPanel();
-            this.prinoVextrip_Views = new GalneVan.Tools.PrinoVextrip.PrinoVextrip();
+            this.prinoVexToolStrip_Views = new GalneVan.Tools.PrinoVexToolStrip.PrinoVexToolStrip();
             this.toolStripButtonUpgradeToPro = new System.Windows.Forms.ToolStripButton();
             this.toolStripDropDownButton = new System.Windows.Forms.ToolStripDropDownButton();
             this.horizontalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -158,7 +158,7 @@ namespace RalneLio.Tools.OutlookComponent
             this.menuStrip.SuspendLayout();
             this.sysTableLayoutPanel_Views.SuspendLayout();
             this.sysPanel_Views.SuspendLayout();
-            this.prinoVextrip_Views.SuspendLayout();
+            this.prinoVexToolStrip_Views.SuspendLayout();
             this.SuspendLayout();
             // 
             // tableLayoutPanel_Main
@@ -425,7 +425,7 @@ namespace RalneLio.Tools.OutlookComponent
             // sysPanel_Views
             // 
             this.sysPanel_Views.BackColor = Color.FromArgb(191, 219, 255);
-            this.sysPanel_Views.Controls.Add(this.prinoVextrip_Views);
+            this.sysPanel_Views.Controls.Add(this.prinoVexToolStrip_Views);
             this.sysPanel_Views.Dock = DockStyle.Fill;
             this.sysPanel_Views.DoubleBuffer = false;
             this.sysPanel_Views.IsCurledEdge = false;
@@ -436,18 +436,18 @@ namespace RalneLio.Tools.OutlookComponent
             this.sysPanel_Views.Size = new Size(233, 25);
             this.sysPanel_Views.TabIndex = 1;
             // 
-            // prinoVextrip_Views
+            // prinoVexToolStrip_Views
             // 
-            this.prinoVextrip_Views.BackColor = System.Drawing.Color.Transparent;
-            this.prinoVextrip_Views.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-            this.prinoVextrip_Views.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.prinoVexToolStrip_Views.BackColor = System.Drawing.Color.Transparent;
+            this.prinoVexToolStrip_Views.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.prinoVexToolStrip_Views.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButtonUpgradeToPro,
             this.toolStripDropDownButton});
-            this.prinoVextrip_Views.Location = new Point(0, 0);
-            this.prinoVextrip_Views.Name = "prinoVextrip_Views";
-            this.prinoVextrip_Views.Size = new Size(233, 25);
-            this.prinoVextrip_Views.TabIndex = 0;
-            this.prinoVextrip_Views.Text = "prinoVextrip";
+            this.prinoVexToolStrip_Views.Location = new Point(0, 0);
+            this.prinoVexToolStrip_Views.Name = "prinoVexToolStrip_Views";
+            this.prinoVexToolStrip_Views.Size = new Size(233, 25);
+            this.prinoVexToolStrip_Views.TabIndex = 0;
+            this.prinoVexToolStrip_Views.Text = "prinoVexToolStrip";
             // 
             // toolStripButtonUpgradeToPro
             // 
@@ -525,8 +525,8 @@ namespace RalneLio.Tools.OutlookComponent
             this.sysTableLayoutPanel_Views.ResumeLayout(false);
             this.sysPanel_Views.ResumeLayout(false);
             this.sysPanel_Views.PerformLayout();
-            this.prinoVextrip_Views.ResumeLayout(false);
-            this.prinoVextrip_Views.PerformLayout();
+            this.prinoVexToolStrip_Views.ResumeLayout(false);
+            this.prinoVexToolStrip_Views.PerformLayout();
             this.ResumeLayout(false);
 
         }

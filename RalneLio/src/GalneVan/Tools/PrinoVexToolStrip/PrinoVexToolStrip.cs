@@ -1,15 +1,15 @@
 using System.Windows.Forms;
 
-namespace GalneVan.Tools.PrinoVextrip
+namespace GalneVan.Tools.PrinoVexToolStrip
 {
     /// <summary>
     /// An empty subclass of ToolStrip; it adds no behaviour of its own.
     /// </summary>
-    public class PrinoVextrip : ToolStrip
+    public class PrinoVexToolStrip : ToolStrip
     {
         #region Constructor
 
-        public PrinoVextrip()
+        public PrinoVexToolStrip()
         {
         }
         #endregion Constructor
