@@ -40,13 +40,11 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         private string strBcc;
         private string strDate;
         private string strSubject;
-        private string fromAddress;
-        private string subject;
         private string m_strFilePath;
         private string AttachmentNames;
         private string EmbededAttachmentNames;
         private string m_strCurrentFolderName;
-        string[] attachFile1;
+        string[] attachmentNameList;
 
 
         private static Logger.ExceptionLogger LogObj;
@@ -160,18 +158,12 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                     }
                 }
                 SysMessMailObj.CC = strCc;
-                strFrom = "";
-                fromAddress = f_objChilkatMail.From;
-                strFrom = fromAddress;
+                strFrom = f_objChilkatMail.From;
 
                 SysMessMailObj.SenderName = strFrom;
 
-                strSubject = "";
-                subject = f_objChilkatMail.Subject;
-                strSubject = subject;
+                strSubject = f_objChilkatMail.Subject;
                 SysMessMailObj.Subject = strSubject;
-
-                DateTime receivedDate = f_objChilkatMail.EmailDate;
 
                 // The same EmailDate is converted to local time and used for both the received and
                 // sent times. The mail carries no separate received date here.
@@ -211,7 +203,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                             try
                             {
                                 // Names are joined with ", ". For example, "a.png, b.txt, " splits
-                                // on ", " into ["a.png", "b.txt", ""]. attachFile1[i] is
+                                // on ", " into ["a.png", "b.txt", ""]. attachmentNameList[i] is
                                 // therefore the name just appended.
                                 AttachmentNames = AttachmentNames + f_objChilkatMail.GetAttachmentFilename(i) + ", ";
 
@@ -219,11 +211,11 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                 byte[] AttachmentData = f_objChilkatMail.GetAttachmentData(i);
 
 
-                                string data = f_objChilkatMail.GetAttachmentHeader(i, "Content-Disposition");
+                                string contentDisposition = f_objChilkatMail.GetAttachmentHeader(i, "Content-Disposition");
 
-                                string[] attachLists = data.Split(new char[] { ';' });
+                                string[] dispositionParts = contentDisposition.Split(new char[] { ';' });
 
-                                attachFile1 = AttachmentNames.Split(new string[] { ", " }, StringSplitOptions.None);
+                                attachmentNameList = AttachmentNames.Split(new string[] { ", " }, StringSplitOptions.None);
 
 
 
@@ -233,7 +225,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                 // The entry is empty only when the name just appended was empty.
                                 // That attachment is skipped; later ones are still saved and
                                 // listed.
-                                if ((attachFile1[i].Equals("")))
+                                if ((attachmentNameList[i].Equals("")))
                                 {
                                     continue;
                                 }
@@ -243,25 +235,25 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                 UseBaseAttachmentFilename(i);
                                 f_objChilkatMail.SaveAttachedFile(i, MessageClassLic.str_AttachmentSavePath);
 
-                                InlinePath = System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, System.IO.Path.GetFileName(attachFile1[i]));
-                                addAttachment(attachFile1[i], AttachmentData);
+                                InlinePath = System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, System.IO.Path.GetFileName(attachmentNameList[i]));
+                                addAttachment(attachmentNameList[i], AttachmentData);
 
 
                                 // Only the first segment before ';' is compared, and the match is
                                 // case-sensitive. "inline; filename=x.png" counts as inline, but
                                 // "Inline" does not.
-                                if (attachLists[0] == "inline")
+                                if (dispositionParts[0] == "inline")
                                 {
                                     f_objChilkatMail.SetMbHtmlBody(f_objChilkatMail.Charset, AttachmentData);
                                     string strContentID = f_objChilkatMail.AddRelatedData(InlinePath, AttachmentData);
                                     // Each content ID returned here later gets an <img> tag in
-                                    // CreateHtmlBody and is paired by position with attachFile1 in
+                                    // CreateHtmlBody and is paired by position with attachmentNameList in
                                     // ShowInlineImages.
                                     ArrListContaintID.Add(strContentID);
                                 }
                                 else
                                 {
-                                    f_objChilkatMail.AddDataAttachment(attachFile1[i], AttachmentData);
+                                    f_objChilkatMail.AddDataAttachment(attachmentNameList[i], AttachmentData);
                                 }
                             }
                             catch (Exception ex)
@@ -281,18 +273,18 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                     }
 
                     string embededAttachments = getEmbeddedAttach(EmlxFileName);
-                    string[] embAttachLists = embededAttachments.Split(new char[] { ',' });
+                    string[] embAttachNames = embededAttachments.Split(new char[] { ',' });
 
                     // Split on an empty string gives one empty entry, so this check is what keeps
                     // a blank attachment from being added when there are no attached messages.
                     if (!(embededAttachments == ""))
                     {
-                        for (int i = 0; i < embAttachLists.Length; i++)
+                        for (int i = 0; i < embAttachNames.Length; i++)
                         {
-                            string attachList = embAttachLists[i];
+                            string embAttachName = embAttachNames[i];
                             // The data is the whole attached message i, as MIME bytes.
                             byte[] AttachmentData = f_objChilkatMail.GetAttachedMessage(i).GetMimeBinary();
-                            addAttachment(attachList, AttachmentData);
+                            addAttachment(embAttachName, AttachmentData);
 
                         }
                     }
@@ -306,7 +298,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                         f_objChilkatMail.SetHtmlBody(CreateBodyStr);
                         SysMessMailObj.Body = f_objChilkatMail.Body;
                         SysMessMailObj.HTMLBody = CreateBodyStr;
-                        ShowInlineImages(ArrListContaintID, attachFile1);
+                        ShowInlineImages(ArrListContaintID, attachmentNameList);
 
                     }
 
@@ -342,19 +334,19 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                                 byte[] AttachmentData = f_objChilkatMail.GetAttachmentData(i);
 
 
-                                string[] attachList1 = FileNames.Split(new string[] { ", " }, StringSplitOptions.None);
-                                if (attachList1[i].Equals(""))
+                                string[] fileNameList = FileNames.Split(new string[] { ", " }, StringSplitOptions.None);
+                                if (fileNameList[i].Equals(""))
                                 {
                                     continue;
                                 }
-                                f_objChilkatMail.AddDataAttachment(attachList1[i], AttachmentData);
+                                f_objChilkatMail.AddDataAttachment(fileNameList[i], AttachmentData);
 
 
                                 UseBaseAttachmentFilename(i);
                                 f_objChilkatMail.SaveAttachedFile(i, MessageClassLic.str_AttachmentSavePath);
 
-                                InlinePath = System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, System.IO.Path.GetFileName(attachList1[i]));
-                                addAttachment(attachList1[i], AttachmentData);
+                                InlinePath = System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, System.IO.Path.GetFileName(fileNameList[i]));
+                                addAttachment(fileNameList[i], AttachmentData);
 
                             }
                             catch (Exception ex)
@@ -374,15 +366,15 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                     }
 
                     string embededAttachments = getEmbeddedAttach(EmlxFileName);
-                    string[] embAttachLists = embededAttachments.Split(new char[] { ',' });
+                    string[] embAttachNames = embededAttachments.Split(new char[] { ',' });
 
                     if (!(embededAttachments == ""))
                     {
-                        for (int i = 0; i < embAttachLists.Length; i++)
+                        for (int i = 0; i < embAttachNames.Length; i++)
                         {
-                            string attachList = embAttachLists[i];
+                            string embAttachName = embAttachNames[i];
                             byte[] AttachmentData = f_objChilkatMail.GetAttachedMessage(i).GetMimeBinary();
-                            addAttachment(attachList, AttachmentData);
+                            addAttachment(embAttachName, AttachmentData);
                         }
                     }
                 }
@@ -403,15 +395,14 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         {
             try
             {
-                int ContentID = f_objChilkatMail.NumRelatedItems;
+                int relatedItemCount = f_objChilkatMail.NumRelatedItems;
                 string strContentID = string.Empty;
-                string strimageName = string.Empty;
                 string imgName = string.Empty;
                 f_strPathToSave = System.IO.Path.GetPathRoot(Application.StartupPath);
                 f_strPathToSave = f_strPathToSave + "InTemp\\";
-                if (ContentID > 0)
+                if (relatedItemCount > 0)
                 {
-                    for (int i = 0; i <= ContentID - 1; i++)
+                    for (int i = 0; i <= relatedItemCount - 1; i++)
                     {
                         try
                         {
@@ -476,8 +467,8 @@ namespace RalneLio.Tools.OutlookComponent.Classes
 
                 if (f_objChilkatMail.HasPlainTextBody())
                 {
-                    string text = f_objChilkatMail.GetPlainTextBody();
-                    f_objChilkatMail.Body = text;
+                    string plainText = f_objChilkatMail.GetPlainTextBody();
+                    f_objChilkatMail.Body = plainText;
                 }
 
                 if (f_objChilkatMail.HasHtmlBody())
@@ -500,15 +491,15 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         {
             try
             {
-                TORTEZA.SysMessagingItems.Attachment obj = new TORTEZA.SysMessagingItems.Attachment();
-                obj.FileName = filename;
+                TORTEZA.SysMessagingItems.Attachment attachment = new TORTEZA.SysMessagingItems.Attachment();
+                attachment.FileName = filename;
                 string baseName = Path.GetFileName(filename);
-                obj.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID(string.Empty, string.Empty, string.Empty, string.Empty, System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, baseName));
-                obj.Attachment_Path = System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, baseName);
-                obj.AsArray = p_attachmentData;
-                obj.FileSize = p_attachmentData.Length;
-                obj.Extension = Path.GetExtension(filename);
-                SysMessMailObj.Attachments.Add(obj);
+                attachment.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID(string.Empty, string.Empty, string.Empty, string.Empty, System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, baseName));
+                attachment.Attachment_Path = System.IO.Path.Combine(MessageClassLic.str_AttachmentSavePath, baseName);
+                attachment.AsArray = p_attachmentData;
+                attachment.FileSize = p_attachmentData.Length;
+                attachment.Extension = Path.GetExtension(filename);
+                SysMessMailObj.Attachments.Add(attachment);
             }
             catch (Exception ex)
             {
@@ -569,17 +560,17 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         {
             try
             {
-                int I = 0;
+                int nameIndex = 0;
                 string strIMagePath;
                 foreach (string strContentID in p_ContentID)
                 {
-                    if (I < p_AttachmentName.Length)
+                    if (nameIndex < p_AttachmentName.Length)
                     {
-                        strIMagePath = System.IO.Path.GetPathRoot(Application.StartupPath) + "Attachment\\" + p_AttachmentName[I];
+                        strIMagePath = System.IO.Path.GetPathRoot(Application.StartupPath) + "Attachment\\" + p_AttachmentName[nameIndex];
 
                         f_objChilkatMail.Body = f_objChilkatMail.Body.Replace("cid:" + strContentID, strIMagePath);
                         SysMessMailObj.Body = f_objChilkatMail.Body;
-                        I++;
+                        nameIndex++;
                     }
                 }
             }
@@ -598,11 +589,10 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         {
             Chilkat.Email emailObject = new Chilkat.Email();
             string strEmbAttachments = string.Empty;
-            bool success = emailObject.LoadEml(p_EmlxFile);
+            emailObject.LoadEml(p_EmlxFile);
             try
             {
-                int aMsgCount = 0;
-                aMsgCount = emailObject.NumAttachedMessages;
+                int aMsgCount = emailObject.NumAttachedMessages;
                 if (aMsgCount > 0)
                 {
                     Chilkat.Email attachedEmail = new Chilkat.Email();
@@ -648,7 +638,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
             string plainBody = null;
             try
             {
-                bool success = f_objChilkatMail.LoadEml(EmlxFilePth);
+                f_objChilkatMail.LoadEml(EmlxFilePth);
                 if (f_objChilkatMail.HasPlainTextBody())
                 {
                     plainBody = f_objChilkatMail.GetPlainTextBody();

@@ -123,7 +123,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                         if (IsInlineAttachment(attachment, p_asposeMailObj.BodyType))
                         {
                             attach.Hidden = true;
-                            attach.ContentID = attachment.GetPropertyString(923926559L);
+                            attach.ContentID = attachment.GetPropertyString(MapiPropertyTag.PR_ATTACH_CONTENT_ID_W);
                         }
 
                         sysMailObj.Attachments.Add(attach);
@@ -393,7 +393,7 @@ namespace RalneLio.Tools.OutlookComponent.Classes
         /// </summary>
         private bool IsInlineAttachment(MapiAttachment att, BodyContentType messageBodyType)
         {
-            long? l;
+            long? attachFlags;
             switch (messageBodyType)
             {
                 case BodyContentType.TextOnly:
@@ -402,12 +402,12 @@ namespace RalneLio.Tools.OutlookComponent.Classes
                 case BodyContentType.Html:
                     if (att.Properties.Contains(924057603L))
                     {
-                        l = att.GetPropertyLong(924057603L);
+                        attachFlags = att.GetPropertyLong(924057603L);
 
                         // Either of the two flag bits is enough to qualify. The attachment then
                         // counts as inline only if it also has a content ID or one of the two
                         // listed properties.
-                        if (l.HasValue && ((l & 4) == 4 || (l & 1) == 1))
+                        if (attachFlags.HasValue && ((attachFlags & 4) == 4 || (attachFlags & 1) == 1))
                         {
                             if (att.Properties.Contains(MapiPropertyTag.PR_ATTACH_CONTENT_ID) || att.Properties.Contains(MapiPropertyTag.PR_ATTACH_CONTENT_ID_W))
                             {
