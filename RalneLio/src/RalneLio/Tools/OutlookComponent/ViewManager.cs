@@ -131,9 +131,9 @@ namespace RalneLio.Tools.OutlookComponent
                             return MailViewObj;
                         }
                         
-                    case Common.Strings.ViewNames._CalenderViewUserControl://UIUserControls
+                    case Common.Strings.ViewNames._CalendarsViewUserControl://UIUserControls
                         {
-                            DataTable viewDataTable = UserInput.GetDataTable(Common.Strings.ViewNames._CalenderViewUserControl);
+                            DataTable viewDataTable = UserInput.GetDataTable(Common.Strings.ViewNames._CalendarsViewUserControl);
                             CalendarsViewUserControl CalendarsViewObj = new CalendarsViewUserControl(viewDataTable);
                             CalendarsViewObj.eGetCalendarObject += new CalendarsViewUserControl.GetCalendarObject(CalendarsViewObj_eGetCalendarObject);
                             CalendarsViewObj.evt_TopCkBoxChecked += new CalendarsViewUserControl.del_TopCkBoxChecked(CalendarsViewObj_evt_TopCkBoxChecked);
@@ -726,20 +726,20 @@ namespace RalneLio.Tools.OutlookComponent
                         XmlNodeList xmlNodes = rdrXmlDoc.GetElementsByTagName(UserInput.ReaderXMLTagName);
                         if (xmlNodes != null && xmlNodes.Count > 0)
                         {
-                            foreach (XmlNode mail in xmlNodes)
+                            foreach (XmlNode readerNode in xmlNodes)
                             {
                                 // The first entry whose Name attribute matches the configured
                                 // reader name, ignoring case, wins. Entries missing any of the
                                 // three attributes are ignored.
-                                if (mail != null
-                                     && mail.Name.ToLower() == UserInput.ReaderXMLTagName.ToLower()
-                                     && mail.Attributes[UserInput.RdrWriXMlAttributes.Name] != null
-                                     && mail.Attributes[UserInput.RdrWriXMlAttributes.ClassName] != null
-                                     && mail.Attributes[UserInput.RdrWriXMlAttributes.Dll] != null
-                                     && mail.Attributes[UserInput.RdrWriXMlAttributes.Name].Value.ToLower() == UserInput.ReaderName.ToLower())
+                                if (readerNode != null
+                                     && readerNode.Name.ToLower() == UserInput.ReaderXMLTagName.ToLower()
+                                     && readerNode.Attributes[UserInput.RdrWriXMlAttributes.Name] != null
+                                     && readerNode.Attributes[UserInput.RdrWriXMlAttributes.ClassName] != null
+                                     && readerNode.Attributes[UserInput.RdrWriXMlAttributes.Dll] != null
+                                     && readerNode.Attributes[UserInput.RdrWriXMlAttributes.Name].Value.ToLower() == UserInput.ReaderName.ToLower())
                                 {
-                                    p_FactoryClassName = mail.Attributes[UserInput.RdrWriXMlAttributes.ClassName].Value;
-                                    p_DllName = mail.Attributes[UserInput.RdrWriXMlAttributes.Dll].Value;
+                                    p_FactoryClassName = readerNode.Attributes[UserInput.RdrWriXMlAttributes.ClassName].Value;
+                                    p_DllName = readerNode.Attributes[UserInput.RdrWriXMlAttributes.Dll].Value;
                                     break;
                                 }
 
@@ -775,24 +775,24 @@ namespace RalneLio.Tools.OutlookComponent
 
                     if (!string.IsNullOrEmpty(writerXML))
                     {
-                        XmlDocument rdrXmlDoc = new XmlDocument();
-                        rdrXmlDoc.XmlResolver = null;
-                        rdrXmlDoc.LoadXml(writerXML);
-                        XmlNodeList xmlNodes = rdrXmlDoc.GetElementsByTagName(UserInput.WriterXMLTagName);
+                        XmlDocument writerXmlDoc = new XmlDocument();
+                        writerXmlDoc.XmlResolver = null;
+                        writerXmlDoc.LoadXml(writerXML);
+                        XmlNodeList xmlNodes = writerXmlDoc.GetElementsByTagName(UserInput.WriterXMLTagName);
                         {
-                            foreach (XmlNode mail in xmlNodes)
+                            foreach (XmlNode writerNode in xmlNodes)
                             {
                                 // Writer lookup works the same way, keyed by the writer name that
                                 // the export request passes in.
-                                if (mail != null
-                                    && mail.Name.ToLower() == UserInput.WriterXMLTagName.ToLower()
-                                    && mail.Attributes[UserInput.RdrWriXMlAttributes.Name] != null
-                                    && mail.Attributes[UserInput.RdrWriXMlAttributes.Dll] != null
-                                    && mail.Attributes[UserInput.RdrWriXMlAttributes.ClassName] != null
-                                    && mail.Attributes[UserInput.RdrWriXMlAttributes.Name].Value.ToLower() == p_WriterName.ToLower())
+                                if (writerNode != null
+                                    && writerNode.Name.ToLower() == UserInput.WriterXMLTagName.ToLower()
+                                    && writerNode.Attributes[UserInput.RdrWriXMlAttributes.Name] != null
+                                    && writerNode.Attributes[UserInput.RdrWriXMlAttributes.Dll] != null
+                                    && writerNode.Attributes[UserInput.RdrWriXMlAttributes.ClassName] != null
+                                    && writerNode.Attributes[UserInput.RdrWriXMlAttributes.Name].Value.ToLower() == p_WriterName.ToLower())
                                 {
-                                    p_FactoryClassName = mail.Attributes[UserInput.RdrWriXMlAttributes.ClassName].Value;
-                                    p_DllName = mail.Attributes[UserInput.RdrWriXMlAttributes.Dll].Value;
+                                    p_FactoryClassName = writerNode.Attributes[UserInput.RdrWriXMlAttributes.ClassName].Value;
+                                    p_DllName = writerNode.Attributes[UserInput.RdrWriXMlAttributes.Dll].Value;
                                     break;
                                 }
 
@@ -1521,7 +1521,7 @@ namespace RalneLio.Tools.OutlookComponent
                     if (!m_ReaderId_Dict.ContainsKey(p_ReaderID))
                     {
 
-                        dt = UserInput.GetDataTable(Common.Strings.ViewNames._CalenderViewUserControl);
+                        dt = UserInput.GetDataTable(Common.Strings.ViewNames._CalendarsViewUserControl);
 
 
 
@@ -1563,7 +1563,7 @@ namespace RalneLio.Tools.OutlookComponent
                         if (m_Readerid_ScanType[p_ReaderID] == ScanType.Progressive)
                         {
                             GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl ObjectCalendarsView =
-                                 (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalenderViewUserControl];
+                                 (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalendarsViewUserControl];
                             ObjectCalendarsView.ClearCalendarViewUserCtrl();
                             ObjectCalendarsView.AssignDataTable(dt);
                             ObjectCalendarsView.UpdateCalendarsViewUserCtrl();
@@ -1573,10 +1573,10 @@ namespace RalneLio.Tools.OutlookComponent
                     else
                     {
                         GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl ObjectCalendarsView =
-                                 (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalenderViewUserControl];
+                                 (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalendarsViewUserControl];
                         if (!m_ReaderId_Dict[p_ReaderID].ContainsKey(p_UniqueFolderID))
                         {
-                            dt = UserInput.GetDataTable(Common.Strings.ViewNames._CalenderViewUserControl);
+                            dt = UserInput.GetDataTable(Common.Strings.ViewNames._CalendarsViewUserControl);
 
                             m_ReaderId_Dict[p_ReaderID].Add(p_UniqueFolderID, dt);
                             if (m_Readerid_ScanType[p_ReaderID] == ScanType.Progressive)
@@ -1953,18 +1953,18 @@ namespace RalneLio.Tools.OutlookComponent
                 Mailbox p_Mailbox = (Mailbox)p_obj;
                 
                 //path of the mbx file + filename
-                Common.NodeInfo Mailbox = new Common.NodeInfo();
-                Mailbox.FilePath = m_SelectedFilePath;
-                Mailbox.Nodetype = Common.NodeType.Mailbox;
-                Mailbox.Fldr = p_Mailbox;
+                Common.NodeInfo objNode = new Common.NodeInfo();
+                objNode.FilePath = m_SelectedFilePath;
+                objNode.Nodetype = Common.NodeType.Mailbox;
+                objNode.Fldr = p_Mailbox;
                 if (OutlookStyleUIObj.InvokeRequired)
                 {
                     // Invoke blocks until the mailbox node is in the tree, so the folder events
                     // that follow can find their parent. When called on the UI thread itself
                     // nothing is added.
-                    OutlookStyleUIObj.Invoke((m_AddNodeDel)OutlookStyleUIObj.AddFolderToTreeView, Mailbox);
+                    OutlookStyleUIObj.Invoke((m_AddNodeDel)OutlookStyleUIObj.AddFolderToTreeView, objNode);
                 }
-                Mailbox = null;
+                objNode = null;
             }
             catch (Exception ex)
             {
@@ -2010,7 +2010,7 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                FolderID p_FolderID = (FolderID)p_ClsFolderCompletion.m_objFolderID;
+                FolderID p_FolderID = p_ClsFolderCompletion.m_objFolderID;
                 if (!ExportFlag)
                 {
                     // Count updates are skipped while exporting, because the same reader events
@@ -2063,7 +2063,6 @@ namespace RalneLio.Tools.OutlookComponent
                         {
                             p_FileName = "no subject";
                         }
-                        DateTime Date_DD_MM_YY = p_objMail.SentOn;
                         // Day and month are not zero-padded. A mail sent on 5 March 2021 with
                         // subject "Hi" gives "Hi_5_3_2021".
                         p_FileName = p_FileName + "_" + p_objMail.SentOn.Day + "_" + p_objMail.SentOn.Month + "_" + p_objMail.SentOn.Year;
@@ -2081,13 +2080,11 @@ namespace RalneLio.Tools.OutlookComponent
                         {
                             p_FileName = p_FileName + "_" + "no subject";
                         }
-                        DateTime Date_YY_MM_DD = p_objMail.SentOn;
                         // For example, sender a@b, subject "Hi" and a date of 5 March 2021 give
                         // "a@b_Hi_2021_3_5".
                         p_FileName = p_FileName + "_" + p_objMail.SentOn.Year + "_" + p_objMail.SentOn.Month + "_" + p_objMail.SentOn.Day;
                         break;
                     case Common.NamingConvention.Date_DD_MM_YYYY_From_Subject:
-                        DateTime DD_MM_YYYY__FILENAME = p_objMail.SentOn;
                         p_FileName = p_objMail.SentOn.Day + "_" + p_objMail.SentOn.Month + "_" + p_objMail.SentOn.Year;
                         if (!string.IsNullOrEmpty(p_objMail.SenderEmailAddress))
                         {
@@ -2103,7 +2100,6 @@ namespace RalneLio.Tools.OutlookComponent
                         }
                         break;
                     case Common.NamingConvention.Date_MM_DD_YYYY_Subject_From:
-                        DateTime MM_DD_YYYY__FILENAME = p_objMail.SentOn;
                         p_FileName = p_objMail.SentOn.Month + "_" + p_objMail.SentOn.Day + "_" + p_objMail.SentOn.Year;
                         if (!string.IsNullOrEmpty(p_objMail.Subject))
                         {
@@ -2119,7 +2115,6 @@ namespace RalneLio.Tools.OutlookComponent
                         }
                         break;
                     case Common.NamingConvention.Date_YYYY_MM_DD_From_Subject:
-                        DateTime YYYY_MM_DD__FILENAME = p_objMail.SentOn;
                         p_FileName = p_objMail.SentOn.Year + "_" + p_objMail.SentOn.Month + "_" + p_objMail.SentOn.Day;
                         if (!string.IsNullOrEmpty(p_objMail.SenderEmailAddress))
                         {
@@ -2135,7 +2130,6 @@ namespace RalneLio.Tools.OutlookComponent
                         }
                         break;
                     case Common.NamingConvention.Date_YYYY_MM_DD_Subject:
-                        DateTime YYYY_MM_DD_FILENAME = p_objMail.SentOn;
                         p_FileName = p_objMail.SentOn.Year + "_" + p_objMail.SentOn.Month + "_" + p_objMail.SentOn.Day;
                         if (!string.IsNullOrEmpty(p_objMail.Subject))
                         {
@@ -2468,12 +2462,12 @@ namespace RalneLio.Tools.OutlookComponent
                 // arrive through the found-item events.
                 if (m_ReaderId_Dict.ContainsKey(p_Folder.m_objFolderID.m_objMailboxId.m_strReaderID))
                 {
-                    Dictionary<string, DataTable> m_FirstDictionary = m_ReaderId_Dict[p_Folder.m_objFolderID.m_objMailboxId.m_strReaderID];
+                    Dictionary<string, DataTable> l_FolIdDictionary = m_ReaderId_Dict[p_Folder.m_objFolderID.m_objMailboxId.m_strReaderID];
                     string p_UniqueFolderID = GetUniqueFolderID(p_Folder.m_objFolderID);
 
-                    if (m_FirstDictionary.ContainsKey(p_UniqueFolderID))
+                    if (l_FolIdDictionary.ContainsKey(p_UniqueFolderID))
                     {
-                        DataTable dt = m_FirstDictionary[p_UniqueFolderID];
+                        DataTable dt = l_FolIdDictionary[p_UniqueFolderID];
 
                         if (dt != null)
                         {
@@ -2488,7 +2482,7 @@ namespace RalneLio.Tools.OutlookComponent
                                     break;
                                 case FolderType.Calendar:
                                     GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl ObjectCalendarsView =
-                                         (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalenderViewUserControl];
+                                         (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalendarsViewUserControl];
                                     ObjectCalendarsView.AssignDataTable(dt);
                                     ObjectCalendarsView.UpdateCalendarsViewUserCtrl();
                                     break;
@@ -2548,7 +2542,7 @@ namespace RalneLio.Tools.OutlookComponent
                                 break;
                             case FolderType.Calendar:
                                 GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl ObjectCalendarsView =
-                                     (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalenderViewUserControl];
+                                     (GalneVan.Widgets.SysMessagingPreviewList.CalendarsViewUserControl)ViewDict[Common.Strings.ViewNames._CalendarsViewUserControl];
                                 ObjectCalendarsView.UpdateCalendarsViewUserCtrl();
                                 break;
                             case FolderType.Contact:
@@ -2633,14 +2627,6 @@ namespace RalneLio.Tools.OutlookComponent
 
                 m_IWriterObj = (IWriter)m_WriterMan.GetWriter(WriterAssembly, Factory_ClassName, AdditionalParameters);
 
-                string p_DestinationFileNameWithoutExtension = string.Empty;
-
-                CreateParams createParamObj = new CreateParams();
-
-                string p_DestinationFilePath = string.Empty;
-
-                string p_DestinationFolderPath = string.Empty;
-
                 //Manual Exporting
                 //Control flow comes here only when individual items are selected in the grid
                 //Determine the type of the selected item and export it using the export sub methods
@@ -2670,8 +2656,6 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                GenericMessageItem XpGenericMsgItemObj = null;
-
                 CreateParams createParamObj = new CreateParams();
 
                 GetParams p_GetParamsList = new GetParams();
@@ -2734,9 +2718,7 @@ namespace RalneLio.Tools.OutlookComponent
                     createParamObj.DestinationFileNameWithoutExtension = RemoveInvalidCharsFromFileName(GetFileNameFromNamingConvention(m_NamingConv, p_MailObj));
                 }
 
-                XpGenericMsgItemObj = p_MailObj;
-
-                createParamObj.objGenericMsgItem = XpGenericMsgItemObj;
+                createParamObj.objGenericMsgItem = p_MailObj;
 
                 createParamObj.DestinationFolderPath = p_DestFolderPath;
 
@@ -3043,7 +3025,7 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                string p_uiFolderID = string.Empty;
+                string p_UniqueFolderID = string.Empty;
 
                 Folder p_FoldObj = null;
 
@@ -3053,18 +3035,18 @@ namespace RalneLio.Tools.OutlookComponent
 
                 GenericItemID p_ItemID = (GenericItemID)p_ExpInfoObj.ExportItem;
 
-                p_uiFolderID = p_ItemID.m_objFolderID.GetUniqueFolderID();
+                p_UniqueFolderID = p_ItemID.m_objFolderID.GetUniqueFolderID();
 
                 // Everything from the last underscore onward is cut off. For example, "r_m_f_x"
                 // becomes "r_m_f". This assumes the item's unique id has exactly one more trailing
                 // segment than the folder key that the tree list uses.
-                p_uiFolderID = p_uiFolderID.Remove(p_uiFolderID.LastIndexOf('_'));
+                p_UniqueFolderID = p_UniqueFolderID.Remove(p_UniqueFolderID.LastIndexOf('_'));
                 p_ReaderID = p_ItemID.m_objFolderID.m_objMailboxId.m_strReaderID;
 
                 m_IReader = m_ReaderId_ReaderObj[p_ReaderID];
 
                 //Searching the tree node with the unique foldered key
-                p_FoldObj = (TORTEZA.SysMessagingItems.Folder)OutlookStyleUIObj.GetFolderFromFolderList(p_uiFolderID, m_IReader.m_strSrcFilePath);
+                p_FoldObj = (TORTEZA.SysMessagingItems.Folder)OutlookStyleUIObj.GetFolderFromFolderList(p_UniqueFolderID, m_IReader.m_strSrcFilePath);
 
                 //Determining the type of the file to call the appropriate export methods
 
@@ -3127,10 +3109,6 @@ namespace RalneLio.Tools.OutlookComponent
 
                 Folder p_FolObj = null;
 
-                GetParams p_GetParamsList = null;
-
-                CreateParams createParamObj = new CreateParams();
-
                 foreach (KeyValuePair<string, Dictionary<string, DataTable>> kvp in m_ReaderId_Dict)
                 {
                     p_ReaderID = kvp.Key;
@@ -3163,10 +3141,6 @@ namespace RalneLio.Tools.OutlookComponent
                                     return;
                                 }
 
-                                p_GetParamsList = new GetParams();
-                                p_GetParamsList.EnumMode = Mode.Actual;
-                                p_GetParamsList.AttachFilter = new AttachFilterOptions();
-                                p_GetParamsList.AttachFilter.ExcludeAll = false;
 
 
 
@@ -3176,7 +3150,6 @@ namespace RalneLio.Tools.OutlookComponent
 
                                     case FolderType.Mail:
                                     case FolderType.Unknown:
-                                        p_MailIdObj = null;
                                         p_MailIdObj = (MailID)Row["Tag"];
                                         if (p_MailIdObj == null)
                                         {
@@ -3189,8 +3162,7 @@ namespace RalneLio.Tools.OutlookComponent
                                         break;
                                     case FolderType.Contact:
 
-                                        ContactID p_ContactIdObj = null;
-                                        p_ContactIdObj = (ContactID)Row["Tag"];
+                                        ContactID p_ContactIdObj = (ContactID)Row["Tag"];
                                         if (p_ContactIdObj == null)
                                         {
                                             break;
@@ -3199,8 +3171,7 @@ namespace RalneLio.Tools.OutlookComponent
                                         break;
                                     case FolderType.Calendar:
 
-                                        AppointmentID p_CalendarIdObj = null;
-                                        p_CalendarIdObj = (AppointmentID)Row["Tag"];
+                                        AppointmentID p_CalendarIdObj = (AppointmentID)Row["Tag"];
                                         if (p_CalendarIdObj == null)
                                         {
                                             break;
@@ -3208,8 +3179,7 @@ namespace RalneLio.Tools.OutlookComponent
                                         ExportCalender(p_CalendarIdObj, p_FolObj, p_ExpInfoObj.DestFolderPath);
                                         break;
                                     case FolderType.Note:
-                                        NoteID p_NoteIdObj = null;
-                                        p_NoteIdObj = (NoteID)Row["Tag"];
+                                        NoteID p_NoteIdObj = (NoteID)Row["Tag"];
                                         if (p_NoteIdObj == null)
                                         {
                                             break;
@@ -3217,14 +3187,12 @@ namespace RalneLio.Tools.OutlookComponent
                                         ExportNote(p_NoteIdObj, p_FolObj, p_ExpInfoObj.DestFolderPath);
                                         break;
                                     case FolderType.Task:
-                                        TaskID p_TaskIdObj = null;
-                                        p_TaskIdObj = (TaskID)Row["Tag"];
+                                        TaskID p_TaskIdObj = (TaskID)Row["Tag"];
 
                                         ExportTask(p_TaskIdObj, p_FolObj, p_ExpInfoObj.DestFolderPath);
                                         break;
                                     case FolderType.Journal:
-                                        JournalID p_JournalIdObj = null;
-                                        p_JournalIdObj = (JournalID)Row["Tag"];
+                                        JournalID p_JournalIdObj = (JournalID)Row["Tag"];
                                         if (p_JournalIdObj != null)
                                         {
                                             ExportJournal(p_JournalIdObj, p_FolObj, p_ExpInfoObj.DestFolderPath);
@@ -3391,7 +3359,7 @@ namespace RalneLio.Tools.OutlookComponent
                             break;
                         }
                         
-                    case Common.Strings.ViewNames._CalenderViewUserControl:
+                    case Common.Strings.ViewNames._CalendarsViewUserControl:
                         {
                             CalendarsViewUserControl currentView = (CalendarsViewUserControl)ViewDict[p_strView];
                             currentView.StoreCkBoxValue(p_checked);
