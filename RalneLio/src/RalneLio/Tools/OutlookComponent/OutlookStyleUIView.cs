@@ -697,8 +697,8 @@ namespace RalneLio.Tools.OutlookComponent
         {
             // Every node in these trees is expected to carry a NodeInfo in Tag; a node without one
             // makes this line throw inside the event.
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -710,8 +710,8 @@ namespace RalneLio.Tools.OutlookComponent
         /// </summary>
         private void sysTreeView_Calendar_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -720,8 +720,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Calendar_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -730,8 +730,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Contacts_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -740,8 +740,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Contacts_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -787,8 +787,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Tasks_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -797,8 +797,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Tasks_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -840,8 +840,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Notes_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -850,8 +850,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Notes_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -893,8 +893,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Journal_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -903,8 +903,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_Journal_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -924,8 +924,8 @@ namespace RalneLio.Tools.OutlookComponent
                 // they cannot loop back into the presenter.
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 // Nodes are compared by Name, and Name is the unique folder id, so clones of the
                 // same folder in different trees count as the same node.
@@ -977,8 +977,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_FolderList_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -987,8 +987,8 @@ namespace RalneLio.Tools.OutlookComponent
 
         private void sysTreeView_FolderList_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            var myNewNode = (NodeInfo)e.Node.Tag;
-            if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+            var nodeInfo = (NodeInfo)e.Node.Tag;
+            if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
             {
                 e.Cancel = true;
                 return;
@@ -1005,14 +1005,14 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 if (sysTreeView_FolderList.SelectedNode == null || (sysTreeView_FolderList.SelectedNode.Name != e.Node.Name))
                     sysTreeView_FolderList.SelectedNode = e.Node;
                 else
                 {
-                    var currFolder = (Folder)myNewNode.Fldr;
+                    var currFolder = (Folder)nodeInfo.Fldr;
                     var switchTo = string.Empty;
                     // For a folder type not listed here, switchTo stays empty and the presenter
                     // receives an empty view name.
@@ -1074,11 +1074,11 @@ namespace RalneLio.Tools.OutlookComponent
                 // The same paths are assigned further down, so this constructor sees the values
                 // they had before this method ran.
                 sysMailPreObj = new SysMailPreviewTabControl(SysPreviewTabControl.AppDestinationPath, SysPreviewTabControl.PreviewFolderPath);
-                ((SysPreviewTabControl)sysMailPreObj).OnHideProcessing -= new SysPreviewTabControl.HideProcessing(sysMailPreObj_OnHideProcessing);
-                ((SysPreviewTabControl)sysMailPreObj).OnShowProcessing -= new SysPreviewTabControl.ShowProcessing(sysMailPreObj_OnShowProcessing);
-                ((SysPreviewTabControl)sysMailPreObj).OnShowProcessing += new SysPreviewTabControl.ShowProcessing(sysMailPreObj_OnShowProcessing);
-                ((SysPreviewTabControl)sysMailPreObj).OnHideProcessing += new SysPreviewTabControl.HideProcessing(sysMailPreObj_OnHideProcessing);
-                ((SysPreviewTabControl)sysMailPreObj).OnRequestItem += new SysPreviewTabControl.RequestItem(sysMailPreObj_OnRequestItem);
+                sysMailPreObj.OnHideProcessing -= new SysPreviewTabControl.HideProcessing(sysMailPreObj_OnHideProcessing);
+                sysMailPreObj.OnShowProcessing -= new SysPreviewTabControl.ShowProcessing(sysMailPreObj_OnShowProcessing);
+                sysMailPreObj.OnShowProcessing += new SysPreviewTabControl.ShowProcessing(sysMailPreObj_OnShowProcessing);
+                sysMailPreObj.OnHideProcessing += new SysPreviewTabControl.HideProcessing(sysMailPreObj_OnHideProcessing);
+                sysMailPreObj.OnRequestItem += new SysPreviewTabControl.RequestItem(sysMailPreObj_OnRequestItem);
                 OutlookStyleUIPresenterObj.OnUpdateMailUserControl += new OutlookStyleUIPresenter.UpdateMailUserControl(OutlookStyleUIPresenterObj_OnUpdateMailUserControl);
                 OutlookStyleUIPresenterObj.OnDisplayFirstRow += new OutlookStyleUIPresenter.DisplayFirstRow(OutlookStyleUIPresenterObj_OnDisplayFirstRow);
                 OutlookStyleUIPresenterObj.OnUpdateProcessing += new OutlookStyleUIPresenter.UpdateProcessing(OutlookStyleUIPresenterObj_OnUpdateProcessing);
@@ -1116,8 +1116,7 @@ namespace RalneLio.Tools.OutlookComponent
         {
             if (this.InvokeRequired)
             {
-                var thread = new OutlookStyleUIPresenter.Datagridview(OutlookStyleUIPresenterObj_OnDatagridview);
-                this.Invoke(thread, new[] { p_obj });
+                this.Invoke(new OutlookStyleUIPresenter.Datagridview(OutlookStyleUIPresenterObj_OnDatagridview), new[] { p_obj });
             }
         }
 
@@ -1164,8 +1163,8 @@ namespace RalneLio.Tools.OutlookComponent
             try
             {
                 MailObj = p_objMail;
-                ((SysPreviewTabControl)sysMailPreObj).Visiblity_MailHeaderBCC = false;
-                ((SysPreviewTabControl)sysMailPreObj).SetObjectToView(MailObj);
+                sysMailPreObj.Visiblity_MailHeaderBCC = false;
+                sysMailPreObj.SetObjectToView(MailObj);
             }
             catch (Exception exception)
             {
@@ -1311,7 +1310,7 @@ namespace RalneLio.Tools.OutlookComponent
             try
             {
                 // This placeholder is replaced by the result of GetCastedView below.
-                var date = new Control();
+                var casted = new Control();
 
                 OutlookStyleUIPresenterObj.ReadAppSettings();
                 // ReadAppSettings has to run before this check, because it is what fills Strings.
@@ -1362,17 +1361,17 @@ namespace RalneLio.Tools.OutlookComponent
                 f_objPageCntrl.Dock = DockStyle.Fill;
                 nonFlickerSplitContainer.Panel2.Controls.Clear();
                 nonFlickerSplitContainer.Panel2.Controls.Add(sysMailPreObj);
-                date = GetCastedView(sysMailPreObj);
-                date.Dock = DockStyle.Fill;
-                if (date is SysMailPreviewTabControl)
+                casted = GetCastedView(sysMailPreObj);
+                casted.Dock = DockStyle.Fill;
+                if (casted is SysMailPreviewTabControl)
                 {
-                    ((SysMailPreviewTabControl)date).ShowNormalMailandAttachTabsWithoutComments();
+                    ((SysMailPreviewTabControl)casted).ShowNormalMailandAttachTabsWithoutComments();
                 }
                 // The handler is removed first so that this line and the designer's subscription
                 // together leave exactly one handler attached.
                 folderView1.AfterSelect -= folderView1_AfterSelect;
                 folderView1.AfterSelect += folderView1_AfterSelect;
-                ((SysPreviewTabControl)sysMailPreObj).Visiblity_MailHeaderBCC = false;
+                sysMailPreObj.Visiblity_MailHeaderBCC = false;
             }
             catch (Exception exception)
             {
@@ -1570,10 +1569,10 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)e.Node.Tag;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
                 if (e.Node.IsSelected)
                 {
-                    TreeNodeAfterSelect(myNewNode, TreeName.sysTreeView_Mails, e);
+                    TreeNodeAfterSelect(nodeInfo, TreeName.sysTreeView_Mails, e);
                 }
             }
             catch (Exception exception)
@@ -1695,13 +1694,13 @@ namespace RalneLio.Tools.OutlookComponent
                 flNode.Text = p_FldrNode.Text;
                 flNode.ImageKey = p_FldrNode.ImageKey;
                 flNode.SelectedImageKey = p_FldrNode.SelectedImageKey;
-                var ndInfo1 = (NodeInfo)p_FldrNode.Tag;
+                var srcNdInfo = (NodeInfo)p_FldrNode.Tag;
                 var ndInfo = new NodeInfo();
-                ndInfo.FilePath = ndInfo1.FilePath;
-                ndInfo.Fldr = ndInfo1.Fldr;
-                ndInfo.IsCntUpdated = ndInfo1.IsCntUpdated;
-                ndInfo.NodeText = ndInfo1.NodeText;
-                ndInfo.Nodetype = ndInfo1.Nodetype;
+                ndInfo.FilePath = srcNdInfo.FilePath;
+                ndInfo.Fldr = srcNdInfo.Fldr;
+                ndInfo.IsCntUpdated = srcNdInfo.IsCntUpdated;
+                ndInfo.NodeText = srcNdInfo.NodeText;
+                ndInfo.Nodetype = srcNdInfo.Nodetype;
                 flNode.Tag = ndInfo;
                 RootNode = GetNode(TreeName.sysTreeView_FolderList, null, p_NodeInfoObj.FilePath, false);
                 ParentNode = GetNode(TreeName.sysTreeView_FolderList, RootNode, FldrID, true);
@@ -2143,10 +2142,10 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)e.Node.Tag;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
                 if (e.Node.IsSelected)
                 {
-                    TreeNodeAfterSelect(myNewNode, TreeName.sysTreeView_Calendar, e);
+                    TreeNodeAfterSelect(nodeInfo, TreeName.sysTreeView_Calendar, e);
                 }
             }
             catch (Exception exception)
@@ -2159,10 +2158,10 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)e.Node.Tag;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
                 if (e.Node.IsSelected)
                 {
-                    TreeNodeAfterSelect(myNewNode, TreeName.sysTreeView_Contacts, e);
+                    TreeNodeAfterSelect(nodeInfo, TreeName.sysTreeView_Contacts, e);
                 }
             }
             catch (Exception exception)
@@ -2175,10 +2174,10 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)e.Node.Tag;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
                 if (e.Node.IsSelected)
                 {
-                    TreeNodeAfterSelect(myNewNode, TreeName.sysTreeView_Tasks, e);
+                    TreeNodeAfterSelect(nodeInfo, TreeName.sysTreeView_Tasks, e);
                 }
             }
             catch (Exception exception)
@@ -2191,10 +2190,10 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)e.Node.Tag;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
                 if (e.Node.IsSelected)
                 {
-                    TreeNodeAfterSelect(myNewNode, TreeName.sysTreeView_Notes, e);
+                    TreeNodeAfterSelect(nodeInfo, TreeName.sysTreeView_Notes, e);
                 }
             }
             catch (Exception exception)
@@ -2263,18 +2262,18 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Node.IsSelected)
                 {
-                    var newMyNode = (NodeInfo)e.Node.Tag;
-                    if (newMyNode.Nodetype == NodeType.FileNode || newMyNode.Nodetype == NodeType.Mailbox)
+                    var nodeInfo = (NodeInfo)e.Node.Tag;
+                    if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
                         return;
-                    if (!newMyNode.Processed && !newMyNode.IsCntUpdated)
+                    if (!nodeInfo.Processed && !nodeInfo.IsCntUpdated)
                     {
-                        newMyNode.NodeText = e.Node.Text;
-                        newMyNode.Processed = true;
+                        nodeInfo.NodeText = e.Node.Text;
+                        nodeInfo.Processed = true;
                         e.Node.Text = e.Node.Text + " (processing...)";
                     }
-                    var currFolderNode = (Folder)newMyNode.Fldr;
+                    var currFolder = (Folder)nodeInfo.Fldr;
                     var switchTo = new string[2];
-                    switch (currFolderNode.m_FolderType)
+                    switch (currFolder.m_FolderType)
                     {
                         case FolderType.MAIL:
                         case FolderType.OSTMAIL:
@@ -2303,7 +2302,7 @@ namespace RalneLio.Tools.OutlookComponent
                             break;
                     }
                     NavigatorViewPresenterObj.OutlookStyleUIObj_NavigationPanelClicked(switchTo, true);
-                    OutlookStyleUIPresenterObj.GetFolderItems(currFolderNode);
+                    OutlookStyleUIPresenterObj.GetFolderItems(currFolder);
                     // A mouse selection also passes on the checked state; selection made from code
                     // does not.
                     if (e.Action == TreeViewAction.ByMouse)
@@ -2320,10 +2319,10 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)e.Node.Tag;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
                 if (e.Node.IsSelected)
                 {
-                    TreeNodeAfterSelect(myNewNode, TreeName.sysTreeView_Journal, e);
+                    TreeNodeAfterSelect(nodeInfo, TreeName.sysTreeView_Journal, e);
                 }
             }
             catch (Exception exception)
@@ -2343,8 +2342,8 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 if (sysTreeView_Mails.SelectedNode == null || (sysTreeView_Mails.SelectedNode.Name != e.Node.Name))
                     sysTreeView_Mails.SelectedNode = e.Node;
@@ -2366,13 +2365,13 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                var myNewNode = (NodeInfo)p_TreeNdObj.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox)
+                var nodeInfo = (NodeInfo)p_TreeNdObj.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox)
                 {
                     m_AffectChildNodes = true;
                     CheckChildNodes(p_TreeNdObj, p_TreeNdObj.Checked);
                 }
-                else if (myNewNode.Nodetype == NodeType.Folder)
+                else if (nodeInfo.Nodetype == NodeType.Folder)
                 {
                     if (m_AffectChildNodes)
                     {
@@ -2405,8 +2404,8 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 if (sysTreeView_Calendar.SelectedNode == null || (sysTreeView_Calendar.SelectedNode.Name != e.Node.Name))
                     sysTreeView_Calendar.SelectedNode = e.Node;
@@ -2425,8 +2424,8 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 if (sysTreeView_Contacts.SelectedNode == null || (sysTreeView_Contacts.SelectedNode.Name != e.Node.Name))
                     sysTreeView_Contacts.SelectedNode = e.Node;
@@ -2445,8 +2444,8 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 if (sysTreeView_Tasks.SelectedNode == null || (sysTreeView_Tasks.SelectedNode.Name != e.Node.Name))
                     sysTreeView_Tasks.SelectedNode = e.Node;
@@ -2465,8 +2464,8 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 if (e.Action != TreeViewAction.ByMouse) return;
 
-                var myNewNode = (NodeInfo)e.Node.Tag;
-                if (myNewNode.Nodetype == NodeType.FileNode || myNewNode.Nodetype == NodeType.Mailbox) return;
+                var nodeInfo = (NodeInfo)e.Node.Tag;
+                if (nodeInfo.Nodetype == NodeType.FileNode || nodeInfo.Nodetype == NodeType.Mailbox) return;
 
                 if (sysTreeView_Notes.SelectedNode == null || (sysTreeView_Notes.SelectedNode.Name != e.Node.Name))
                     sysTreeView_Notes.SelectedNode = e.Node;
@@ -2881,7 +2880,7 @@ namespace RalneLio.Tools.OutlookComponent
                 flag = false;
                 folderView1.Enabled = false;
                 var casted = new Control();
-                ((SysPreviewTabControl)sysMailPreObj).SetObjectToView(null);
+                sysMailPreObj.SetObjectToView(null);
                 var folderPath = folderView1.SelectedNode.Path;
                 m_strFolderPath = folderPath;
 
@@ -2949,7 +2948,7 @@ namespace RalneLio.Tools.OutlookComponent
             }
             else
             {
-                ((SysPreviewTabControl)(sysMailPreObj)).SetObjectToView(null);
+                sysMailPreObj.SetObjectToView(null);
             }
         }
 
@@ -3129,7 +3128,7 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                ((Control)sysMailPreObj).Enabled = true;
+                sysMailPreObj.Enabled = true;
             }
             catch (Exception exception)
             {
@@ -3144,7 +3143,7 @@ namespace RalneLio.Tools.OutlookComponent
         {
             try
             {
-                ((Control)sysMailPreObj).Enabled = false;
+                sysMailPreObj.Enabled = false;
             }
             catch (Exception exception)
             {
@@ -3161,7 +3160,7 @@ namespace RalneLio.Tools.OutlookComponent
                 if (m_sysMail != null)
                 {
                     MailObj = m_sysMail;
-                    ((SysPreviewTabControl)sysMailPreObj).SetObjectToView(MailObj);
+                    sysMailPreObj.SetObjectToView(MailObj);
                 }
             }
             catch (Exception exception)
