@@ -669,8 +669,7 @@ namespace RalneLio.Tools.OutlookComponent
 
         private bool CheckIfMailsSelectedForExport()
         {
-            bool flag = false;
-            return flag;
+            return false;
         }
 
         internal void AddNamingConvToComboBox(List<string> p_NameConvLst)

@@ -155,15 +155,15 @@ namespace RalneLio.Tools.OutlookComponent
 
         #region -- Methods to fetch items to view (whe user selects a folder from folder tree) Methods --
 
-        private void GetFldrItems(Object p_Nodetag)
+        private void GetFldrItems(Object p_FolderObj)
         {
             try
             {
                 // The cast throws InvalidCastException for any tag that is not a Folder. That
                 // error is logged rather than raised, because a pool-thread exception would end
                 // the process.
-                TORTEZA.SysMessagingItems.Folder l_Nodetag = (TORTEZA.SysMessagingItems.Folder)p_Nodetag;
-                ViewManager.GetFolderItems(l_Nodetag);
+                TORTEZA.SysMessagingItems.Folder l_Folder = (TORTEZA.SysMessagingItems.Folder)p_FolderObj;
+                ViewManager.GetFolderItems(l_Folder);
             }
             catch (Exception ex)
             {
@@ -200,7 +200,7 @@ namespace RalneLio.Tools.OutlookComponent
                         // file, or any failure, returns an empty list or the names read so far.
                         if (XMLnode != null && XMLnode.Attributes["Name"] != null)
                         {
-                            l_LstNameOfConv.Add(Convert.ToString(XMLnode.Attributes["Name"].Value));
+                            l_LstNameOfConv.Add(XMLnode.Attributes["Name"].Value);
                         }
                     }
                 }
@@ -427,15 +427,15 @@ namespace RalneLio.Tools.OutlookComponent
                         {
                             MSGReader l_MSGReaderObj = new MSGReader();
                             // Get the mail item
-                            TORTEZA.SysMessagingItems.Mail l_cartMessageObj = null;
+                            TORTEZA.SysMessagingItems.Mail l_MailObj = null;
                             string filePath = filePaths[fileCnt];
-                            l_cartMessageObj = l_MSGReaderObj.getSysMailObj(filePath);
+                            l_MailObj = l_MSGReaderObj.getSysMailObj(filePath);
 
                             DataRow dr = dataTable.NewRow();
 
                             #region -- Display values according to the distinct properties like bcc, cc, AutoComplete --
                             // Just a placeholder to hold an image on Attachment Column
-                            if (l_cartMessageObj.Attachments != null && l_cartMessageObj.Attachments.Count > 0)
+                            if (l_MailObj.Attachments != null && l_MailObj.Attachments.Count > 0)
                             {
                                 dr["Image"] = Resources.Attachment;
                             }
@@ -446,29 +446,29 @@ namespace RalneLio.Tools.OutlookComponent
 
                             // When the display name is null or empty, the sender column falls back
                             // to the address.
-                            if (!string.IsNullOrEmpty(l_cartMessageObj.SenderName))
+                            if (!string.IsNullOrEmpty(l_MailObj.SenderName))
                             {
-                                dr["From"] = l_cartMessageObj.SenderName;
+                                dr["From"] = l_MailObj.SenderName;
                             }
                             else
                             {
-                                dr["From"] = l_cartMessageObj.SenderEmailAddress;
+                                dr["From"] = l_MailObj.SenderEmailAddress;
                             }
 
-                            dr["Subject"] = l_cartMessageObj.Subject;
+                            dr["Subject"] = l_MailObj.Subject;
 
-                            dr["To"] = l_cartMessageObj.To;
-                            dr["Sent Date"] = Convert.ToString(l_cartMessageObj.SentOn);
+                            dr["To"] = l_MailObj.To;
+                            dr["Sent Date"] = Convert.ToString(l_MailObj.SentOn);
 
                             // The size is shown in whole KB, with a minimum of 1 so small mails
                             // never show 0. For example, 500 bytes shows 1 and 3000 bytes shows 2.
-                            int l_size = l_cartMessageObj.Size / 1024;
+                            int l_size = l_MailObj.Size / 1024;
                             if (l_size == 0)
                                 dr["Size(KB)"] = "1";
                             else
                                 dr["Size(KB)"] = Convert.ToString(l_size);
 
-                            dr["Tag"] = l_cartMessageObj.m_strEMLFilePath; //To get the new path where .msg is saved to get attachments.  
+                            dr["Tag"] = l_MailObj.m_strEMLFilePath; //To get the new path where .msg is saved to get attachments.  
 
                             #endregion -- Display values according to the distinct properties like bcc, cc, AutoComplete --
                             // The row must be added before the callbacks below, which are handed
@@ -540,7 +540,7 @@ namespace RalneLio.Tools.OutlookComponent
 
             EmailProAccess l_EmailProAccessObj = new EmailProAccess();
 
-            TORTEZA.SysMessagingItems.Mail l_cartMailObj = null;
+            TORTEZA.SysMessagingItems.Mail l_MailObj = null;
 
             DirectoryInfo l_DirectoryInfo = new DirectoryInfo(p_folderPath);
 
@@ -561,13 +561,13 @@ namespace RalneLio.Tools.OutlookComponent
                         {
                             // Rows are filled from both file types, but the .emlx rows have no
                             // Received or Tag values.
-                            l_cartMailObj = l_EmailProAccessObj.getMailProperties(l_StreamFile.FullName);
+                            l_MailObj = l_EmailProAccessObj.getMailProperties(l_StreamFile.FullName);
 
                             DataRow dr = p_dataTable.NewRow();
                             dr["Select All"] = false; //TO make bulk selection easier.
 
                             //Set the attachment header icon.
-                            if (l_cartMailObj.Attachments != null && l_cartMailObj.Attachments.Count > 0)
+                            if (l_MailObj.Attachments != null && l_MailObj.Attachments.Count > 0)
                             {
                                 dr["Image"] = Resources.Attachment;
                             }
@@ -576,18 +576,18 @@ namespace RalneLio.Tools.OutlookComponent
                                 dr["Image"] = null;
                             }
 
-                            dr["From"] = l_cartMailObj.SenderName;
+                            dr["From"] = l_MailObj.SenderName;
 
-                            dr["Subject"] = l_cartMailObj.Subject;
+                            dr["Subject"] = l_MailObj.Subject;
 
                             //Set the Recepients(To) Column
-                            dr["To"] = l_cartMailObj.To;
+                            dr["To"] = l_MailObj.To;
 
                             //Set the sent date
-                            dr["Sent"] = Convert.ToString(l_cartMailObj.SentOn);
+                            dr["Sent"] = Convert.ToString(l_MailObj.SentOn);
 
                             //Set the size.
-                            dr["Size(Bytes)"] = Convert.ToString(l_cartMailObj.Size);
+                            dr["Size(Bytes)"] = Convert.ToString(l_MailObj.Size);
 
                             p_dataTable.Rows.Add(dr);
 
@@ -617,13 +617,13 @@ namespace RalneLio.Tools.OutlookComponent
                     {
                         // Unlike the loop above, this loop has no try, so a failing .eml file ends
                         // the method and the exception goes to the caller.
-                        l_cartMailObj = l_EmailProAccessObj.getMailProperties(l_EML.FullName);
+                        l_MailObj = l_EmailProAccessObj.getMailProperties(l_EML.FullName);
 
                         DataRow dr = p_dataTable.NewRow();
                         dr["Select All"] = false; //TO make bulk selection easier.
 
                         //Set the attachment header icon.
-                        if (l_cartMailObj.Attachments != null && l_cartMailObj.Attachments.Count > 0)
+                        if (l_MailObj.Attachments != null && l_MailObj.Attachments.Count > 0)
                         {
                             dr["Image"] = Resources.Attachment;
                         }
@@ -632,13 +632,13 @@ namespace RalneLio.Tools.OutlookComponent
                             dr["Image"] = null;
                         }
 
-                        dr["From"] = l_cartMailObj.SenderName;
-                        dr["Subject"] = l_cartMailObj.Subject;
-                        dr["To"] = l_cartMailObj.To;
-                        dr["Sent"] = Convert.ToString(l_cartMailObj.SentOn);
-                        dr["Received"] = Convert.ToString(l_cartMailObj.ReceivedDateTime);
-                        dr["Size(Bytes)"] = Convert.ToString(l_cartMailObj.Size);
-                        dr["Tag"] = l_cartMailObj.m_strEMLFilePath; //To get the new path where .msg is saved to get attachments.  
+                        dr["From"] = l_MailObj.SenderName;
+                        dr["Subject"] = l_MailObj.Subject;
+                        dr["To"] = l_MailObj.To;
+                        dr["Sent"] = Convert.ToString(l_MailObj.SentOn);
+                        dr["Received"] = Convert.ToString(l_MailObj.ReceivedDateTime);
+                        dr["Size(Bytes)"] = Convert.ToString(l_MailObj.Size);
+                        dr["Tag"] = l_MailObj.m_strEMLFilePath; //To get the new path where .msg is saved to get attachments.  
 
                         p_dataTable.Rows.Add(dr);
 
