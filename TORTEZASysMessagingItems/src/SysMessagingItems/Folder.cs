@@ -53,11 +53,7 @@ namespace TORTEZA.SysMessagingItems
 		/// </summary>
 		public string GetUniqueFolderID()
 		{
-			string	l_strRetVal = string.Empty;
-
-			l_strRetVal = m_objMailboxId.GetUniqueID() + "_" + m_strFolderID + "_" + m_FolderType;
-
-			return l_strRetVal;
+			return m_objMailboxId.GetUniqueID() + "_" + m_strFolderID + "_" + m_FolderType;
 		}
 
 		#endregion

@@ -109,14 +109,10 @@ namespace TORTEZA.SysMessagingItems
 		/// </summary>
 		public string GetUniqueID()
 		{
-			string	strRetVal = string.Empty;
-			
 			// Null IDs concatenate as empty, so ("A", null) gives "A_". An underscore inside an ID
 			// can collide: ("a_b","c") and ("a","b_c") both give "a_b_c", though Equals says they
 			// differ.
-			strRetVal = m_strReaderID + "_" + m_strMailboxID;
-			
-			return strRetVal;
+			return m_strReaderID + "_" + m_strMailboxID;
 		}
 		
 		
