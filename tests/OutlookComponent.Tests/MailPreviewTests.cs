@@ -32,8 +32,8 @@ namespace OutlookComponent.Tests
                 l_Mail.Subject = "Hello";
                 l_Mail.SentOn = new DateTime(2020, 1, 2, 3, 4, 5);
                 l_Mail.Body = "line one\nline two";
-                ((SysPreviewTabControl)l_Preview).Visiblity_MailHeaderBCC = false;
-                ((SysPreviewTabControl)l_Preview).SetObjectToView(l_Mail);
+                l_Preview.Visiblity_MailHeaderBCC = false;
+                l_Preview.SetObjectToView(l_Mail);
 
                 Assert.Equal("Ann <ann@example.com>", Find(l_Preview, "m_txtFrom").Text);
                 Assert.Equal("bob@example.com", Find(l_Preview, "m_txtTo").Text);

@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-#pragma warning disable CS8019 
-using PrinoVex.Gadgets;
-using GalneVan;
-#pragma warning restore CS8019 
 
 namespace GalneVan.Tools.SysButton
 {

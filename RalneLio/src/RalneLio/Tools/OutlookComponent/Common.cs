@@ -79,7 +79,7 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 internal const string _MailsViewUserControl = "MailsViewUserControl";
                 internal const string _MailViewUserControl = "MailViewUserControl";
-                internal const string _CalenderViewUserControl = "CalendarsViewUserControl";
+                internal const string _CalendarsViewUserControl = "CalendarsViewUserControl";
                 internal const string _CalendarViewUserControl = "CalendarViewUserControl";
                 internal const string _ContactsViewUserControl = "ContactsViewUserControl";
                 internal const string _ContactViewUserControl = "ContactViewUserControl";
