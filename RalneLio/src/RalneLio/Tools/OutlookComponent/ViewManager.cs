@@ -3141,10 +3141,6 @@ namespace RalneLio.Tools.OutlookComponent
                                     return;
                                 }
 
-
-
-
-
                                 switch (p_FolObj.m_FolderType)
                                 {
 
